@@ -1,0 +1,12 @@
+using PureMVC.Patterns;
+using UnityEngine;
+using ZALMERIOEngine.Managers;
+using Common;
+
+/// <summary>
+/// Scene holder exposing a birth position for the login gift scene.
+/// </summary>
+public class DailyLoginGiftScene : Scene
+{
+	public Transform birthPos;
+}

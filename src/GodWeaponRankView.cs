@@ -1,0 +1,17 @@
+using UnityEngine;
+using NetProtocol;
+using Config;
+using ZALMERIOEngine.Managers;
+
+public class GodWeaponRankView : TimeActivityCommonView
+{
+    /// <summary>
+    /// Selects the time activity by the pair (6, 11) and keeps its id when present.
+    /// </summary>
+    protected void SetTimeActivityResp()
+    {
+        Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(6, 11);
+        if (Resp != null)
+            actId = Resp.time_act_info.id;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+/// <summary>
+/// 技能提示信息
+/// </summary>
+public class SkillUpInfo : MonoBehaviour {
+
+   
+}
