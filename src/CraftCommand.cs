@@ -1,5 +1,4 @@
 using System;
-using ZALMERIOEngine.Net;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 

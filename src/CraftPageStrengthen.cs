@@ -1,6 +1,4 @@
-using AssetPipeline;
 using ZALMERIOEngine.Managers;
-using LuaInterface;
 using NetProtocol;
 using PureMVC.Patterns;
 using System;

@@ -1,7 +1,6 @@
 using PureMVC.Patterns;
 using UnityEngine;
 using ZALMERIOEngine.Managers;
-using Common;
 
 /// <summary>
 /// Scene holder exposing a birth position for the login gift scene.

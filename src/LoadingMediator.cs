@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using PureMVC.Patterns;
 using PureMVC.Interfaces;
-using Network;
 using ZALMERIOEngine;
 using System.Net.Sockets;
 

@@ -2,7 +2,6 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using NetProtocol;
 using ZALMERIOEngine.Managers;
-using ZALMERIOEngine.Common;
 
 
     /// <summary>

@@ -1,5 +1,4 @@
 using ZALMERIOEngine.Managers;
-using ZALMERIOEngine.Net;
 using PureMVC.Patterns;
 using System.Collections;
 using System.Collections.Generic;

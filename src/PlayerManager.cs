@@ -4,10 +4,9 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using PureMVC.Patterns;
-using JZProtocol;
-using JZProtocol.MessageRead;
-using JZWLEngine;
-using JZWLEngine.Managers;
+using NetProtocol;
+using ZALMERIOEngine;
+using ZALMERIOEngine.Managers;
 
 /// <summary>
 /// Keeps the local player's own state: loaded game tables, server replies on stats, buffs, titles,
@@ -298,7 +297,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
 
         EventManager.instance.RemoveEventListener(EventManager.instance, "SCENE_ENTERED", OnSceneLoaded);
 
-        JZWLBaseEngine.RemoveTickObject(autoRecAction);
+        ZALMERIOBaseEngine.RemoveTickObject(autoRecAction);
         mOpenList.Clear();
         autoRecAction = null;
         if(playerView != null)
@@ -443,7 +442,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
     {
         foreach (var item in PlayerVO.buffVO.getBuffList())
         {
-            JZWLBaseEngine.AddTickObject(new BuffEffectAtion(this.avatarData, item.info));
+            ZALMERIOBaseEngine.AddTickObject(new BuffEffectAtion(this.avatarData, item.info));
         }
 
         if (me.hp == 0)
@@ -602,7 +601,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
                         {
                             MountGetReq mountReq = new MountGetReq();
                             mountReq.id = PlayerManager.me.id;
-                            JZWLEngine.Managers.ProtocolManager.instance.SendMessage(26000, mountReq);
+                            ZALMERIOEngine.Managers.ProtocolManager.instance.SendMessage(26000, mountReq);
                         }
                         EventManager.instance.DispatchEvent(ManagerTemplate<PlayerManager>.instance, "TOWN_PANLE_FUN_OPEN", pid);
                     }
@@ -968,7 +967,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
         playerView.name = "Hero2D";
 
         autoRecAction = new AutoRecoveryAction();
-        JZWLBaseEngine.AddTickObject(autoRecAction);
+        ZALMERIOBaseEngine.AddTickObject(autoRecAction);
 		
     }
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using ZALMERIOEngine.Managers;
 using PureMVC.Patterns;
 using Config;
-using ZALMERIOEngine.Net;
 using PureMVC.Interfaces;
 
 /// <summary>

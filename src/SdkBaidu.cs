@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using ZALMERIOEngine;
-using GameProto;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZALMERIOEngine.Net;
 using ZALMERIOEngine.Managers;
 using PureMVC.Patterns;
 using Config;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using ZALMERIOEngine.UnityEngineEx;
 using ZALMERIOEngine.Managers;
-using UnityEngine.SocialPlatforms;
 
 
 

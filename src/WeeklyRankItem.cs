@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp;
 
 /// <summary>
 /// One ranking row; ranks 1 to 3 get their own colours, every other rank shares the default.

@@ -2,25 +2,25 @@ using UnityEngine;
 
 namespace Config {
 	[System.Serializable]
-	public class WingCurrencyType {
+	public class CurrencyType {
 		public string type;	// 0| 货币类型
 		public int number;	// 1| 数量
 	}
 	
 	[System.Serializable]
-	public class WingGoldList {
+	public class GoldList {
 		public string name;	// 0| 名称
 		public int value;	// 1| 值
 	}
 	
 	[System.Serializable]
-	public class WingGoodsList {
+	public class GoodsList {
 		public int goodsId;	// 0| 物品ID
 		public int num;	// 1| 数量
 	}
 	
 	[System.Serializable]
-	public class WingProperty {
+	public class Property {
 		public string name;	// 0| 属性名
 		public int value;	// 1| 值
 	}

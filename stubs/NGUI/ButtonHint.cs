@@ -1,0 +1,13 @@
+// The game's red-dot marker on NGUI buttons: status 1 shows the red dot, 2 shows none.
+using UnityEngine;
+
+public class ButtonHint : MonoBehaviour
+{
+    public static class Status
+    {
+        public const int NormalHit = 1;
+        public const int Normal = 2;
+    }
+
+    public int status = Status.Normal;
+}
