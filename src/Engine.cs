@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using ZALMERIOEngine;
+using ZALMERIOEngine.Managers;
+
+/// <summary>
+/// The game's start, held by the first scene's Engine object: creates the managers, registers the
+/// modules and mediators, starts the state machine, and each frame hands out server messages, runs the
+/// state machine and ticks what was added.
+/// </summary>
+public class Engine : ZALMERIOBaseEngine
+{
+	private IOSType iosType;
+
+	void Awake()
+	{
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+		iosType = (IOSType)Enum.Parse(typeof(IOSType), ConfigManager.instance.GetValue("SDK", "IOSType"));
+		ManagerTemplate[] managers = { EventManager.instance, SocketManager.instance, ProtocolManager.instance, DataManager.instance, TimeManager.instance, SettingManager.instance };
+		JZLog.Log("Engine started " + managers.Length + " managers");
+	}
+
+	void Start()
+	{
+		StateMachine.Instance.Init<PreGameState>();
+	}
+
+	void Update()
+	{
+		ProtocolManager.instance.Update();
+		StateMachine.Instance.Update();
+		TickAll();
+	}
+
+	void OnDestroy()
+	{
+		ClearTickObjects();
+		ManagerTemplate.DisposeAll();
+		if (instance == this)
+			instance = null;
+	}
+
+	public IOSType getIosType()
+	{
+		return iosType;
+	}
+}
