@@ -1,4 +1,5 @@
 using System;
+using PureMVC.Patterns;
 using UnityEngine;
 using ZALMERIOEngine;
 using ZALMERIOEngine.Managers;
@@ -16,9 +17,20 @@ public class Engine : ZALMERIOBaseEngine
 	{
 		instance = this;
 		DontDestroyOnLoad(gameObject);
+		GameObject uiCamera = new GameObject("Camera", typeof(Camera));
+		DontDestroyOnLoad(uiCamera);
 		iosType = (IOSType)Enum.Parse(typeof(IOSType), ConfigManager.instance.GetValue("SDK", "IOSType"));
-		ManagerTemplate[] managers = { EventManager.instance, SocketManager.instance, ProtocolManager.instance, DataManager.instance, TimeManager.instance, SettingManager.instance };
+		ManagerTemplate[] managers = { EventManager.instance, SocketManager.instance, ProtocolManager.instance, DataManager.instance, TimeManager.instance, SettingManager.instance, UIManager.instance, OTManager.instance, SDKManager.instance, MapSceneManager.instance, PlayerManager.instance, ItemManager.instance };
 		JZLog.Log("Engine started " + managers.Length + " managers");
+		RegisterModules();
+	}
+
+	/// <summary>
+	/// The modules and mediators of the game's screens.
+	/// </summary>
+	private void RegisterModules()
+	{
+		Facade.Instance.RegisterMediator(new LoadingMediator());
 	}
 
 	void Start()
@@ -35,6 +47,7 @@ public class Engine : ZALMERIOBaseEngine
 
 	void OnDestroy()
 	{
+		Destroy(GameObject.Find("Camera"));
 		ClearTickObjects();
 		ManagerTemplate.DisposeAll();
 		if (instance == this)

@@ -74,6 +74,15 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
         _LastNotUse //only used as last Id.
     }
 
+    /// <summary>
+    /// The player's sex as PlayerAllInfo.sex and the goods table give it.
+    /// </summary>
+    public enum SEX
+    {
+        MALE = 1,
+        FEMALE = 2,
+    }
+
     public NetProtocol.ServerInfo playerServerInfo;
 
 	private NetProtocol.PlayerAllInfo _playerDetail;
@@ -723,6 +732,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
 		if((int)args[0] == 0){
 			PlayerResponsePlayerInfoResp	resp = args[1] as PlayerResponsePlayerInfoResp;
 			_playerDetail = resp.info;
+			playerServerInfo = SettingManager.instance.accountData.lastServerInfo;
 
             // The SDK hears of a new role only here, when character creation led to this player
             // info request.
@@ -888,12 +898,6 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
 
                 objectType = (PlayerProperty.IntPropertyUpdateType)changeData.index;
 
-                // A level change reports the local player's data to the SDK, even when the packet
-                // updates another player.
-                if (objectType == PlayerProperty.IntPropertyUpdateType.lv)
-                {
-                    submitRoleRole("levelUp");
-                }
                 var playerType = updateTarget.GetType();
                 var forProperty = playerType.GetField(objectType.ToString());
                 if (forProperty == null)
@@ -924,6 +928,12 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
                 else
                 {
                     JZLog.LogError("PlayerManager UpdatePlayer  Int  Property type not exist!");
+                }
+                // A level change reports the local player's data to the SDK once the new level is
+                // written, even when the packet updates another player.
+                if (objectType == PlayerProperty.IntPropertyUpdateType.lv)
+                {
+                    submitRoleRole("levelUp");
                 }
             }
         }

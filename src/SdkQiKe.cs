@@ -43,7 +43,7 @@ public class SdkQiKe : SDK
         string jsonStr_RoleData = JsonFx.Json.JsonWriter.Serialize(roleData);
 
         JZLog.Log("SubmitRoleData:" + jsonStr_RoleData);
-        SdkQuick.submitExtendData("loginGameRole", jsonStr_RoleData);
+        submitExtendData("loginGameRole", jsonStr_RoleData);
     }
 
     /// <summary>

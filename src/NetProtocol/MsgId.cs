@@ -16,10 +16,22 @@ namespace NetProtocol
 	///   20050 BreakEggTimesResp           20051 BreakEggReq/Resp               26000 MountGetReq
 	///   31001 PanelOpenResp               44001 MailReadReq                    44002 MailDeleteReq
 	///   44005 BatchMailGetattachmentReq   10002 RandomNameReq/Resp
+	///
+	/// Picked here:
+	///   15001 GoodsBackpackListResp       15002 GoodsEquipListResp             15003 GoodsUseReq
 	/// </summary>
 	public static class MsgId
 	{
 		/// <summary>AccountLoginReq / AccountLoginResp: the platform sign-in handed to the game server.</summary>
 		public const int ACCOUNT_LOGIN = 10001;
+
+		/// <summary>GoodsBackpackListResp: the whole bag, sent again after each change.</summary>
+		public const int GOODS_BACKPACK_LIST = 15001;
+
+		/// <summary>GoodsEquipListResp: the worn equipment, sent again after each change.</summary>
+		public const int GOODS_EQUIP_LIST = 15002;
+
+		/// <summary>GoodsUseReq: uses goods of the bag; the bag message answers it.</summary>
+		public const int GOODS_USE = 15003;
 	}
 }

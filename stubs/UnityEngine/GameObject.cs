@@ -68,7 +68,7 @@ namespace UnityEngine
             if (now)
                 Activate(this);
             else
-                Deactivate(this);
+                Deactivate(this, true);
         }
 
         static void Activate(GameObject go)
@@ -82,9 +82,10 @@ namespace UnityEngine
                 Activate(child.gameObject);
         }
 
-        static void Deactivate(GameObject go)
+        /// <summary>OnDisable down the tree; the object whose activity changed is visited even when SetActive(false) made it inactive itself.</summary>
+        static void Deactivate(GameObject go, bool changed = false)
         {
-            if (!go.mActive)
+            if (!go.mActive && !changed)
                 return;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && mb.enabled && mb.awoken && !mb.destroyed)

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// A screen opened by UIManager from its prefab: _FirstInit the first time it shows, _FunPanel with
+/// the caller's parameter, _Init each time it shows, _Dispose when it closes. A panel made outside
+/// UIManager (the loading screen) runs its first-show hooks at its first frame.
+/// </summary>
+public class Panel : MonoBehaviour
+{
+	private bool inited;
+
+	protected virtual void _FirstInit()
+	{
+	}
+
+	protected virtual void _Init()
+	{
+	}
+
+	protected virtual void _Dispose()
+	{
+	}
+
+	public virtual void _RefreshPanel()
+	{
+	}
+
+	public virtual void _FunPanel(string param)
+	{
+	}
+
+	void Start()
+	{
+		if (!inited)
+			ShowPanel(string.Empty);
+	}
+
+	internal void ShowPanel(string param)
+	{
+		if (!inited)
+		{
+			inited = true;
+			_FirstInit();
+		}
+		if (!string.IsNullOrEmpty(param))
+			_FunPanel(param);
+		_Init();
+	}
+
+	internal void HidePanel()
+	{
+		_Dispose();
+	}
+}

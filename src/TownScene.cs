@@ -1,0 +1,6 @@
+/// <summary>
+/// The town map.
+/// </summary>
+public class TownScene : Scene
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A view inside a panel.
+/// </summary>
+public class UIViewBase : MonoBehaviour
+{
+}
