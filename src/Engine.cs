@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using PureMVC.Patterns;
 using UnityEngine;
 using ZALMERIOEngine;
 using ZALMERIOEngine.Managers;
+using ZALMERIOEngine.Managers.Helper;
 
 /// <summary>
 /// The game's start, held by the first scene's Engine object: creates the managers, registers the
@@ -12,6 +14,7 @@ using ZALMERIOEngine.Managers;
 public class Engine : ZALMERIOBaseEngine
 {
 	private IOSType iosType;
+	private List<BaseModule> modules = new List<BaseModule>();
 
 	void Awake()
 	{
@@ -33,6 +36,12 @@ public class Engine : ZALMERIOBaseEngine
 		Facade.Instance.RegisterMediator(new LoadingMediator());
 	}
 
+	private void StartModule(BaseModule module)
+	{
+		modules.Add(module);
+		module.Start();
+	}
+
 	void Start()
 	{
 		StateMachine.Instance.Init<PreGameState>();
@@ -47,6 +56,9 @@ public class Engine : ZALMERIOBaseEngine
 
 	void OnDestroy()
 	{
+		foreach (BaseModule module in modules)
+			module.Dispose();
+		Facade.Instance.RemoveMediator(LoadingMediator.NAME);
 		Destroy(GameObject.Find("Camera"));
 		ClearTickObjects();
 		ManagerTemplate.DisposeAll();
