@@ -47,7 +47,7 @@ public class ChangeNamePanel:Panel
 			req.new_name = mNameInput.value;
 			ProtocolManager.instance.AddProtocolListent(MSGID_CHANGE_NAME, ChangeNameResp);
 			ProtocolManager.instance.SendMessage(MSGID_CHANGE_NAME, req);
-		} else if(total>goldNeed){ 
+		} else if(total>=goldNeed){ 
 			NetProtocol.PlayerChangeNameReq req = new NetProtocol.PlayerChangeNameReq();
 			req.new_name = mNameInput.value;
 			ProtocolManager.instance.AddProtocolListent(MSGID_CHANGE_NAME, ChangeNameResp);
@@ -88,21 +88,24 @@ public class ChangeNamePanel:Panel
         gameObject.SetActive(true);
         mNameInput.value = string.Empty;
         int count = ItemManager.instance.SpecifyItemCount(291001L);
+        // OnEnable runs Show before _FirstInit on the first opening, so the data may not be loaded
+        // yet. The costs are filled on every show, whichever of the two is shown.
+        if (mRenameData == null)
+        {
+            RenameDataTbl rt = DataManager.instance.GetData<RenameDataTbl>("Config.RenameDataTbl");
+            if (rt.data.Count > 0)
+                mRenameData = rt.data[0];
+        }
+        if (mRenameData != null)
+        {
+            mGoldCost.text = string.Empty + mRenameData.gold;
+            mItemCost.text = "*" + mRenameData.goods.num;
+        }
         // With none of this item, show the gold cost; otherwise the item cost.
         if (count == 0)
         {
             mGoldGO.SetActive(true);
             mItemGO.SetActive(false);
-            if (mRenameData == null)
-            {
-                RenameDataTbl rt = DataManager.instance.GetData<RenameDataTbl>("Config.RenameDataTbl");
-                if (rt.data.Count > 0)
-                {
-                    mRenameData = rt.data[0];
-                    mGoldCost.text = string.Empty + mRenameData.gold;
-                    mItemCost.text = "*" + mRenameData.goods.num;
-                }
-            }
         } else
         {
             mGoldGO.SetActive(false);

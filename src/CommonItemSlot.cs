@@ -168,7 +168,7 @@ public class CommonItemSlot : UIViewBase
 
 	private void ShowName(UILabel label)
 	{
-		label.text = mItem == null ? string.Empty : ManagerTemplate<ItemManager>.instance.GetColorCode(mItem.itemcfg) + mItem.itemcfg.goodsName + "[-]";
+		label.text = mItem == null ? string.Empty : "[" + ManagerTemplate<ItemManager>.instance.GetColorCode(mItem.itemcfg) + "]" + mItem.itemcfg.goodsName + "[-]";
 	}
 
 	private void Clear()

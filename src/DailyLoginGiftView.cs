@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using NetProtocol;
+using PureMVC.Patterns;
 using ZALMERIOEngine.Managers;
 
 /// <summary>

@@ -23,7 +23,7 @@ public class Engine : ZALMERIOBaseEngine
 		GameObject uiCamera = new GameObject("Camera", typeof(Camera));
 		DontDestroyOnLoad(uiCamera);
 		iosType = (IOSType)Enum.Parse(typeof(IOSType), ConfigManager.instance.GetValue("SDK", "IOSType"));
-		ManagerTemplate[] managers = { EventManager.instance, SocketManager.instance, ProtocolManager.instance, DataManager.instance, TimeManager.instance, SettingManager.instance, UIManager.instance, OTManager.instance, SDKManager.instance, MapSceneManager.instance, PlayerManager.instance, ItemManager.instance };
+		ManagerTemplate[] managers = { EventManager.instance, SocketManager.instance, ProtocolManager.instance, DataManager.instance, TimeManager.instance, SettingManager.instance, UIManager.instance, OTManager.instance, SDKManager.instance, MapSceneManager.instance, PlayerManager.instance, ItemManager.instance, DailyLoginGiftManager.instance, RewardManager.instance, ActivityManager.instance, NewActivityManager.instance, SkillManager.instance, PartyManager.instance, PKModeManager.instance, FightManager.instance };
 		JZLog.Log("Engine started " + managers.Length + " managers");
 		RegisterModules();
 	}
@@ -34,6 +34,16 @@ public class Engine : ZALMERIOBaseEngine
 	private void RegisterModules()
 	{
 		Facade.Instance.RegisterMediator(new LoadingMediator());
+		StartModule(new CraftModule());
+		StartModule(new RewardModule());
+		StartModule(new DailyLoginGiftModule());
+		StartModule(new LuckyModule());
+		StartModule(new ActivityModule());
+		StartModule(new SkillModule());
+		StartModule(new MailModule());
+		StartModule(new PKModeModule());
+		StartModule(new PartyModule());
+		StartModule(new RoleModule());
 	}
 
 	private void StartModule(BaseModule module)

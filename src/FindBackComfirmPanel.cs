@@ -375,8 +375,7 @@ public class FindBackComfirmPanel : MonoBehaviour {
         // the list grows to the largest grid shown.
         if (items.Count <= needCount)
         {
-            go = Instantiate(itemTemplate) as GameObject;
-            NGUITools.AddChild(itemTemplate.transform.parent.gameObject, go);
+            go = NGUITools.AddChild(itemTemplate.transform.parent.gameObject, itemTemplate);
 
             items.Add(go);
         }

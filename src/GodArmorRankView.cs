@@ -8,7 +8,7 @@ public class GodArmorRankView : TimeActivityCommonView
     /// <summary>
     /// Selects the time activity by the pair (5, 9) and keeps its id when present.
     /// </summary>
-    protected void SetTimeActivityResp()
+    protected override void SetTimeActivityResp()
     {
         Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(5, 9);
         if (Resp != null)

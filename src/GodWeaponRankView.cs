@@ -8,7 +8,7 @@ public class GodWeaponRankView : TimeActivityCommonView
     /// <summary>
     /// Selects the time activity by the pair (6, 11) and keeps its id when present.
     /// </summary>
-    protected void SetTimeActivityResp()
+    protected override void SetTimeActivityResp()
     {
         Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(6, 11);
         if (Resp != null)

@@ -8,7 +8,7 @@ public class GodWeaponTimesView : TimeActivityCommonView
     /// <summary>
     /// Selects the time activity by the pair (6, 12) and keeps its id when present.
     /// </summary>
-    protected void SetTimeActivityResp()
+    protected override void SetTimeActivityResp()
     {
         Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(6, 12);
         if (Resp != null)

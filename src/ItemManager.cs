@@ -6,7 +6,8 @@ using ZALMERIOEngine.Managers;
 
 /// <summary>
 /// The goods table and the player's goods: the bag and the worn equipment, both as the server last
-/// sent them. Each change dispatches BACKPACK_UPDATE with this manager as target.
+/// sent them. Each change dispatches BACKPACK_UPDATE with this manager as target; a change of the worn
+/// equipment also sends the EQUIP_CHANGE notification.
 /// </summary>
 public class ItemManager : ManagerTemplate<ItemManager>
 {
@@ -27,6 +28,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 		{ "gold", 299992 },
 		{ "bind_gold", 299993 },
 		{ "bind_coin", 299994 },
+		{ "honor", 299995 },
 	};
 
 	/// <summary>
@@ -82,6 +84,7 @@ public class ItemManager : ManagerTemplate<ItemManager>
 			return;
 		equipList = ToItems(resp.goods);
 		EventManager.instance.DispatchEvent(this, BACKPACK_UPDATE);
+		PureMVC.Patterns.Facade.Instance.SendNotification(RoleNotes.ROLE_EQUIP_CHANGE);
 	}
 
 	/// <summary>
@@ -216,12 +219,12 @@ public class ItemManager : ManagerTemplate<ItemManager>
 	}
 
 	/// <summary>
-	/// The NGUI colour code of the goods' quality, e.g. "[00ff00]" for green.
+	/// The NGUI colour code of the goods' quality without its brackets, e.g. "00ff00" for green.
 	/// </summary>
 	public string GetColorCode(Goodscfg cfg)
 	{
 		int color = cfg == null ? 0 : System.Math.Clamp(cfg.color, 0, colorCodes.Length - 1);
-		return "[" + colorCodes[color] + "]";
+		return colorCodes[color];
 	}
 
 	/// <summary>

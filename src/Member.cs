@@ -179,6 +179,8 @@ public class Member : MonoBehaviour
 			// The outlook array is copied into a list before it is passed on.
 			List<OutlookPopertyList> l_list = new List<OutlookPopertyList>(info.player_info.outlook_property);
 			UpdateOutLook(l_list);
+			// Every refresh hides the power place first, so it shows again with the power.
+			powerPlace.SetActive(true);
 			txtPower.text = info.player_info.power.ToString();
 
 			//公会

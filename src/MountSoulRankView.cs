@@ -8,7 +8,7 @@ public class MountSoulRankView : TimeActivityCommonView
     /// <summary>
     /// Selects the time activity by the pair (7, 13) and keeps its id when present.
     /// </summary>
-    protected void SetTimeActivityResp()
+    protected override void SetTimeActivityResp()
     {
         Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(7, 13);
         if (Resp != null)

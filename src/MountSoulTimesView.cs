@@ -8,7 +8,7 @@ public class MountSoulTimesView : TimeActivityCommonView
     /// <summary>
     /// Selects the time activity by the pair (7, 14) and keeps its id when present.
     /// </summary>
-    protected void SetTimeActivityResp()
+    protected override void SetTimeActivityResp()
     {
         Resp = ManagerTemplate<NewActivityManager>.instance.getTimeActivityResp(7, 14);
         if (Resp != null)

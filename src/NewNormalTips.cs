@@ -32,7 +32,7 @@ public class NewNormalTips : UIViewBase
 			return;
 		}
 		ManagerTemplate<AniResManager>.instance.SetItemIcon(icon, cfg.icon);
-		txtName.text = ManagerTemplate<ItemManager>.instance.GetColorCode(cfg) + cfg.goodsName + "[-]";
+		txtName.text = "[" + ManagerTemplate<ItemManager>.instance.GetColorCode(cfg) + "]" + cfg.goodsName + "[-]";
 		txtIntro.text = cfg.intro;
 		gameObject.SetActive(true);
 	}

@@ -28,6 +28,7 @@ public class OnlineAwardItem : MonoBehaviour
     void Start()
     {
         Pool.GetComponent<UIEventListener>(btnTakeItem).onClick = OnClickBtnTakeItem;
+        Pool.GetComponent<UIEventListener>(btnShowAwards).onClick = OnClickBtnShowAwards;
     }
 
     void OnClickBtnShowAwards(GameObject obj)

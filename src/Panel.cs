@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A screen opened by UIManager from its prefab: _FirstInit the first time it shows, _FunPanel with
-/// the caller's parameter, _Init each time it shows, _Dispose when it closes. A panel made outside
+/// the caller's parameter, _Init and then _RefreshPanel each time it shows (the skill screen draws
+/// only there), _Dispose when it closes. A panel made outside
 /// UIManager (the loading screen) runs its first-show hooks at its first frame.
 /// </summary>
 public class Panel : MonoBehaviour
@@ -45,6 +46,7 @@ public class Panel : MonoBehaviour
 		if (!string.IsNullOrEmpty(param))
 			_FunPanel(param);
 		_Init();
+		_RefreshPanel();
 	}
 
 	internal void HidePanel()

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using NetProtocol;
 using UnityEngine;
 
 /// <summary>
 /// The data of an avatar on the map (the hero, another player, a pet): the player info it shows, its
-/// buffs and its cells. HP, MP and kingdom read the player info, so they follow its updates.
+/// buffs and its cells. HP, MP, kingdom, career, sex and look read the player info, so they follow its updates.
 /// </summary>
 public class PlayerVO : MonoBehaviour
 {
@@ -48,6 +49,33 @@ public class PlayerVO : MonoBehaviour
 	public int Kingdom
 	{
 		get { return playerInfo.kingdom; }
+	}
+
+	public int career
+	{
+		get { return playerInfo.career; }
+	}
+
+	public int sex
+	{
+		get { return playerInfo.sex; }
+	}
+
+	/// <summary>
+	/// The parts of the look the player info holds, by property id.
+	/// </summary>
+	public Dictionary<int, OutlookPopertyList> OutLookDict
+	{
+		get
+		{
+			Dictionary<int, OutlookPopertyList> dict = new Dictionary<int, OutlookPopertyList>();
+			if (playerInfo.outlook_property != null)
+			{
+				foreach (OutlookPopertyList item in playerInfo.outlook_property)
+					dict[item.property_id] = item;
+			}
+			return dict;
+		}
 	}
 
 	public void UpdateNickName(string name)

@@ -95,8 +95,7 @@ public class ResourceFindItem : MonoBehaviour
                 GameObject go = null;
                 if (rewardItems.Count <= i)
                 {
-                    go = Instantiate(itemTemplate) as GameObject;
-                    NGUITools.AddChild(itemTemplate.transform.parent.gameObject, go);
+                    go = NGUITools.AddChild(itemTemplate.transform.parent.gameObject, itemTemplate);
                     
                     rewardItems.Add(go);
                 }
@@ -114,8 +113,7 @@ public class ResourceFindItem : MonoBehaviour
                 GameObject go = null;
                 if (rewardItems.Count <= i)
                 {
-                    go = Instantiate(itemTemplate) as GameObject;
-                    NGUITools.AddChild(itemTemplate.transform.parent.gameObject, go);
+                    go = NGUITools.AddChild(itemTemplate.transform.parent.gameObject, itemTemplate);
 
                     rewardItems.Add(go);
                 }

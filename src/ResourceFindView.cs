@@ -83,10 +83,9 @@ public class ResourceFindView : UIViewBase , IViewDataUpdate
             // after its module id.
             if (ManagerTemplate<PlayerManager>.instance.isOpenUI(cfg.module))
             {
-                GameObject go = Instantiate(templateItem) as GameObject;
+                GameObject go = NGUITools.AddChild(templateItem.transform.parent.gameObject, templateItem);
                 go.GetComponent<ResourceFindItem>().SetLocalData(cfg);
                 go.name = cfg.module.ToString();
-                NGUITools.AddChild(templateItem.transform.parent.gameObject, go);
                 items.Add(go.GetComponent<ResourceFindItem>());
             }
         }

@@ -86,4 +86,9 @@ public class SDKManager : ManagerTemplate<SDKManager>
 	{
 		sdk.SubmitRoleData(roleData);
 	}
+
+	public void OpenPay(PayParam payParam, OrderResult resp)
+	{
+		sdk.OpenPay(payParam, resp);
+	}
 }

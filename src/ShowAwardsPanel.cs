@@ -5,8 +5,8 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Popup that lists online or daily-login rewards; it fills its grid once and only closes after a
-/// claim click.
+/// Popup that lists online or daily-login rewards; it fills its grid once per showing and only
+/// closes after a claim click.
 /// </summary>
 public class ShowAwardsPanel : Panel
 {
@@ -24,6 +24,16 @@ public class ShowAwardsPanel : Panel
     {
         Pool.GetComponent<UIEventListener>(btnGetAward).onClick = OnClickGetAwards;
         Pool.GetComponent<UIEventListener>(btnClose).onClick = OnClickCloseAwards;
+    }
+
+    /// <summary>
+    /// UIManager keeps the closed panel and shows it again, so the next build starts from an empty grid.
+    /// </summary>
+    protected override void _Dispose()
+    {
+        isBuild = false;
+        foreach (Transform slot in gridItems.transform)
+            Destroy(slot.gameObject);
     }
 
     private void OnClickCloseAwards(GameObject obj)
@@ -45,7 +55,7 @@ public class ShowAwardsPanel : Panel
     public void BuildOnlineRewards(List<Config.OnlineReward> rewards, bool canGetAward)
     {
         // Slots are appended to the grid, so a second build would duplicate them; only the first
-        // call per panel instance takes effect.
+        // call per showing takes effect.
         if (isBuild)
         {
             return;

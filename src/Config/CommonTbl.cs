@@ -7,6 +7,7 @@ namespace Config {
 	/// </summary>
 	[System.Serializable]
 	public class CfgActivityActivityData {
+		public int id;	// 活动id
 		public int isProcessBar;	// 进度条显示（1：显示）
 	}
 	

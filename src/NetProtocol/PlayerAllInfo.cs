@@ -4,7 +4,7 @@ namespace NetProtocol
 	/// A player as the server sends it. The numeric fields the server updates one by one are named as
 	/// PlayerProperty.IntPropertyUpdateType names them, the text fields as StringPropertyUpdateType does,
 	/// since PlayerManager sets them by that name. create_time is in seconds since 1970; career is 100,
-	/// 200 or 300; sex is PlayerManager.SEX.
+	/// 200 or 300; sex is PlayerManager.SEX; outlook_property the parts of the look.
 	/// </summary>
 	public class PlayerAllInfo
 	{
@@ -33,6 +33,18 @@ namespace NetProtocol
 		public string guild_name;
 		public byte guild_pos;
 		public int create_time;
+		public OutlookPopertyList[] outlook_property;
+	}
+
+	/// <summary>
+	/// One part of a player's look: property_id 47 body, 46 weapon, 50 wing, 52 fashion; cfg_id the
+	/// goods (or wing) worn there, fashion_id a fashion shown over it (0 for none).
+	/// </summary>
+	public class OutlookPopertyList
+	{
+		public int property_id;
+		public long cfg_id;
+		public long fashion_id;
 	}
 
 	/// <summary>

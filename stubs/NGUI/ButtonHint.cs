@@ -1,4 +1,4 @@
-// The game's red-dot marker on NGUI buttons: status 1 shows the red dot, 2 shows none.
+// The game's red-dot marker on NGUI buttons, the red dot's own object: status 1 shows the red dot, 2 shows none.
 using UnityEngine;
 
 public class ButtonHint : MonoBehaviour
@@ -9,5 +9,15 @@ public class ButtonHint : MonoBehaviour
         public const int Normal = 2;
     }
 
-    public int status = Status.Normal;
+    int mStatus = Status.Normal;
+
+    public int status
+    {
+        get { return mStatus; }
+        set
+        {
+            mStatus = value;
+            gameObject.SetActive(value == Status.NormalHit);
+        }
+    }
 }

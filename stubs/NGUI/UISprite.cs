@@ -9,4 +9,9 @@ public class UISprite : UIWidget
     public void MakePixelPerfect()
     {
     }
+
+    // NGUI's UIWidget redraws a changed widget here; the stand-in draws nothing, so there is nothing to do.
+    public void Update()
+    {
+    }
 }

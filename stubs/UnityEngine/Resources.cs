@@ -71,7 +71,10 @@ namespace UnityEngine
     }
 
     /// <summary>Builds a prefab asset from its text: one object a line, `name: Component, ...`, children indented two
-    /// spaces, `field = value` lines setting values on the object's components; children bound to their parent's fields.</summary>
+    /// spaces, `field = value` lines setting values on the object's components; children bound to their parent's fields.
+    /// A reference field's value is the path of an object of the prefab from its root (`parent = Panel`,
+    /// `label = Panel/box/label`, `label = Panel/box[2]/label` for the second box), each such line of a list field adds the object to the list; `active = false` makes the
+    /// object inactive.</summary>
     internal static class Prefab
     {
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -82,6 +85,7 @@ namespace UnityEngine
             try
             {
                 List<GameObject> stack = new List<GameObject>();
+                List<Action<GameObject>> links = new List<Action<GameObject>>();
                 foreach (string raw in lines)
                 {
                     if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#"))
@@ -91,7 +95,7 @@ namespace UnityEngine
                     int eq = line.IndexOf(" = ");
                     if (eq > 0)
                     {
-                        SetValue(stack[depth - 1], line.Substring(0, eq).Trim(), line.Substring(eq + 3).Trim());
+                        SetValue(stack[depth - 1], line.Substring(0, eq).Trim(), line.Substring(eq + 3).Trim(), links);
                         continue;
                     }
                     int colon = line.IndexOf(':');
@@ -107,6 +111,8 @@ namespace UnityEngine
                     stack.Add(go);
                 }
                 Bind(stack[0]);
+                foreach (Action<GameObject> link in links)
+                    link(stack[0]);
                 return stack[0];
             }
             finally
@@ -133,15 +139,28 @@ namespace UnityEngine
             return type;
         }
 
-        static void SetValue(GameObject go, string field, string text)
+        static void SetValue(GameObject go, string field, string text, List<Action<GameObject>> links)
         {
             foreach (Component c in go.components)
             {
+                if (c is Transform)
+                    continue;
                 MemberInfo m = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     ?? (MemberInfo)c.GetType().GetProperty(field, BindingFlags.Instance | BindingFlags.Public);
                 if (m is FieldInfo f)
                 {
-                    f.SetValue(c, Convert(text, f.FieldType));
+                    if (typeof(Object).IsAssignableFrom(f.FieldType))
+                        links.Add(root => f.SetValue(c, Pick(Find(root, text), f.FieldType)));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
+                        links.Add(root =>
+                        {
+                            System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
+                            if (list == null)
+                                f.SetValue(c, list = (System.Collections.IList)Activator.CreateInstance(f.FieldType));
+                            list.Add(Pick(Find(root, text), f.FieldType.GetGenericArguments()[0]));
+                        });
+                    else
+                        f.SetValue(c, Convert(text, f.FieldType));
                     return;
                 }
                 if (m is PropertyInfo p && p.CanWrite)
@@ -150,7 +169,45 @@ namespace UnityEngine
                     return;
                 }
             }
+            if (field == "active")
+            {
+                go.SetActive((bool)Convert(text, typeof(bool)));
+                return;
+            }
             throw new UnityException("Prefab object " + go.name + " has no field " + field);
+        }
+
+        static GameObject Find(GameObject root, string path)
+        {
+            string[] names = path.Split('/');
+            Transform t = root.name == names[0] ? Find(root.transform, names, 0) : null;
+            if (t == null)
+                throw new UnityException("Prefab " + root.name + " has no object " + path);
+            return t.gameObject;
+        }
+
+        /// <summary>The object at names[index + 1..] under t; a name may end in [n] for the n-th child of that name
+        /// (`Panel/slot[2]/icon`).</summary>
+        static Transform Find(Transform t, string[] names, int index)
+        {
+            if (index == names.Length - 1)
+                return t;
+            string name = names[index + 1];
+            int nth = 0, seen = 0, open = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+            if (open > 0)
+            {
+                nth = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+                name = name.Substring(0, open);
+            }
+            foreach (Transform child in t.children)
+            {
+                if (child.name != name || (nth > 0 && ++seen != nth))
+                    continue;
+                Transform found = Find(child, names, index + 1);
+                if (found != null || nth > 0)
+                    return found;
+            }
+            return null;
         }
 
         static object Convert(string text, Type type)
@@ -164,7 +221,8 @@ namespace UnityEngine
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A child whose name is a field of a component on its parent is bound to that field.</summary>
+        /// <summary>A child whose name is a field of a component on its parent is bound to that field; an array the code
+        /// sized already takes such children in its empty slots first.</summary>
         static void Bind(GameObject go)
         {
             foreach (Transform child in go.transform.children)
@@ -179,6 +237,12 @@ namespace UnityEngine
                     if (ft.IsArray)
                     {
                         Array old = (Array)f.GetValue(c) ?? Array.CreateInstance(ft.GetElementType(), 0);
+                        int free = Array.IndexOf(old, null);
+                        if (free >= 0)
+                        {
+                            old.SetValue(Pick(child.gameObject, ft.GetElementType()), free);
+                            continue;
+                        }
                         Array grown = Array.CreateInstance(ft.GetElementType(), old.Length + 1);
                         old.CopyTo(grown, 0);
                         grown.SetValue(Pick(child.gameObject, ft.GetElementType()), old.Length);

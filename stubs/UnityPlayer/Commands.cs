@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: creates the Engine object, runs frames and takes typed lines standing for input and the screen.
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -71,29 +72,30 @@ public static class Commands
             go.SendMessage(parts[1], parts.Length > 2 ? parts[2] : "");
     }
 
-    /// <summary>The active object at the path of names from a root ("Camera/LoadingPanel(Clone)/btnClose").</summary>
+    /// <summary>The active object at the path of names from a root ("Camera/LoadingPanel(Clone)/btnClose"); a name
+    /// may end in [n] for the n-th object of that name there, from 1 ("Camera/Panel/item(Clone)[3]/btnTake").</summary>
     public static GameObject Find(string path)
     {
-        string[] names = path.Trim('/').Split('/');
-        foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
-        {
-            GameObject found = Find(root, names, 0);
-            if (found != null)
-                return found;
-        }
-        return null;
+        return Find(SceneManager.GetActiveScene().GetRootGameObjects(), path.Trim('/').Split('/'), 0);
     }
 
-    static GameObject Find(GameObject go, string[] names, int index)
+    static GameObject Find(IEnumerable<GameObject> objects, string[] names, int index)
     {
-        if (!go.activeInHierarchy || go.name != names[index])
-            return null;
-        if (index == names.Length - 1)
-            return go;
-        foreach (Transform child in go.transform)
+        string name = names[index];
+        int nth = 0, seen = 0;
+        int open = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+        if (open > 0)
         {
-            GameObject found = Find(child.gameObject, names, index + 1);
-            if (found != null)
+            nth = int.Parse(name.Substring(open + 1, name.Length - open - 2));
+            name = name.Substring(0, open);
+        }
+        foreach (GameObject go in objects)
+        {
+            if (go.name != name || (nth > 0 && ++seen != nth))
+                continue;
+            GameObject found = !go.activeInHierarchy ? null : index == names.Length - 1 ? go
+                : Find(go.transform.Cast<Transform>().Select(t => t.gameObject), names, index + 1);
+            if (found != null || nth > 0)
                 return found;
         }
         return null;

@@ -114,6 +114,7 @@ public class PlayerTests
 		StateMachine.Instance.Init<GameState>();
 		Assert.Equal(new[] { "13001 null null" }, server.Sent());
 		server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":" + info + "}");
+		server.Sent(); // what the game asks for once in the game (the login gifts, 13108)
 		return server;
 	}
 

@@ -33,6 +33,7 @@ namespace ZALMERIOEngine.Managers
 			try
 			{
 				client = new TcpClient();
+				client.NoDelay = true;
 				client.Connect(host, port);
 			}
 			catch (SocketException e)

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The skill screen's equip area.
+/// </summary>
+public class UISkillEquip : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The skill screen's storage of skill slots.
+/// </summary>
+public class UISkillStorage : MonoBehaviour
+{
+}
