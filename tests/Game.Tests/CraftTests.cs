@@ -77,12 +77,7 @@ public class CraftTests
 	// What the click writes to the log.
 	private static string Logged(Component button)
 	{
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { Click(button); }
-		finally { Console.SetOut(console); }
-		return log.ToString();
+		return World.Capture(() => Click(button));
 	}
 
 	[Fact]

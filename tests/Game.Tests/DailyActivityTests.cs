@@ -70,21 +70,6 @@ public class DailyActivityTests
 		return GameObject.Find("Camera").transform.Cast<Transform>().Last(t => t.name == "Tip").GetComponentInChildren<UILabel>().text;
 	}
 
-	private static string Capture(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	[Fact]
 	public void OnlineRewardsListTiersTakeOneAndPreviewTheRewards()
@@ -224,7 +209,7 @@ public class DailyActivityTests
 
 			PlayerManager.me.gold = 9;
 			confirm.SetData(FindBackComfirmPanel.ViewType.gold, daily);
-			string log = Capture(() => Click(confirm.btnOK));
+			string log = World.Capture(() => Click(confirm.btnOK));
 			Assert.Equal("元宝不足", LastTip());
 			Assert.Contains("no panel " + JumpChargePanel.PATH, log);
 			Assert.Empty(server.Sent());

@@ -62,14 +62,6 @@ public class EventActivityTests
 
 	private static UIButton[] Buttons(Component root, string name) => root.GetComponentsInChildren<UIButton>().Where(b => b.name == name).ToArray();
 
-	private static string Capture(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try { action(); } finally { Console.SetOut(console); }
-		return log.ToString();
-	}
 
 	[Fact]
 	public void EggSmashingShowsDatesUsesAndCostAndASmashShowsTheReward()
@@ -242,7 +234,7 @@ public class EventActivityTests
 			server.Reply("20046 0 SingleRechargeInfoResp {\"acts\":[" + Ids("max", (1, 2)) + "]}");
 			Transform tab = OpenLast(server, "SingleRechargeView").singleRewards.transform;
 			Assert.Equal(new[] { "[00ff00]今日还可完成:2次[-]" }, Labels(tab, "nMaxTimeLabletxt"));
-			string log = Capture(() => Click(Buttons(tab, "nGetRewardBt")[0]));
+			string log = World.Capture(() => Click(Buttons(tab, "nGetRewardBt")[0]));
 			Assert.Contains("OpenPay({\"RechargeType\":0,\"RechargeName\":null,\"Amount\":600,", log);
 			Assert.Empty(server.Sent());
 		}
@@ -257,7 +249,7 @@ public class EventActivityTests
 			Transform tab = OpenLast(server, "SingleRechargeView").singleRewards.transform;
 			Assert.Equal("[ff0000]今日还可完成:0次[-]", Labels(tab, "nMaxTimeLabletxt")[0]);
 			Assert.Equal(new[] { false, false, false, true }, Buttons(tab, "nGetRewardBt").Select(b => b.isEnabled));
-			Assert.DoesNotContain("OpenPay", Capture(() => Click(Buttons(tab, "nGetRewardBt")[0])));
+			Assert.DoesNotContain("OpenPay", World.Capture(() => Click(Buttons(tab, "nGetRewardBt")[0])));
 		}
 	}
 }

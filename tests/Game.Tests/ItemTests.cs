@@ -14,75 +14,6 @@ using ZALMERIOEngine.Managers;
 public class ItemTests
 {
 	/// <summary>
-	/// The game server's end: lines the game sent, and lines sent to the game through SocketManager.
-	/// </summary>
-	private sealed class ServerEnd : IDisposable
-	{
-		private TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		private TcpClient client;
-		private StreamWriter writer;
-		private ConcurrentQueue<string> sent = new ConcurrentQueue<string>();
-
-		public ServerEnd()
-		{
-			listener.Start();
-			Assert.True(SocketManager.instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-			client = listener.AcceptTcpClient();
-			writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
-			StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8);
-			new Thread(() =>
-			{
-				try
-				{
-					string line;
-					while ((line = reader.ReadLine()) != null)
-						sent.Enqueue(line);
-				}
-				catch (IOException)
-				{
-				}
-				catch (ObjectDisposedException)
-				{
-				}
-			}) { IsBackground = true }.Start();
-		}
-
-		/// <summary>
-		/// Sends the line and runs frames until the game has handled it.
-		/// </summary>
-		public void Send(string line)
-		{
-			writer.WriteLine(line);
-			Thread.Sleep(50);
-			PlayerLoop.RunFrames(2);
-		}
-
-		/// <summary>
-		/// The next line the game sent with the message id, waiting for it a while.
-		/// </summary>
-		public string NextSent(int id)
-		{
-			string line;
-			for (int i = 0; i < 200; i++)
-			{
-				while (sent.TryDequeue(out line))
-				{
-					if (line.StartsWith(id + " "))
-						return line;
-				}
-				Thread.Sleep(5);
-			}
-			return null;
-		}
-
-		public void Dispose()
-		{
-			client.Close();
-			listener.Stop();
-		}
-	}
-
-	/// <summary>
 	/// The resource URL of config.ini (http://127.0.0.1:7002/): serves the files given, counts each
 	/// request, and answers 404 for the rest.
 	/// </summary>
@@ -181,19 +112,19 @@ public class ItemTests
 		World.StartEngine();
 		int updates = 0;
 		EventManager.instance.AddEventListener(ItemManager.instance, "BACKPACK_UPDATE", args => updates++);
-		using (ServerEnd server = new ServerEnd())
+		using (TestServer server = new TestServer())
 		{
-			server.Send(BAG);
+			server.Reply(BAG);
 			Assert.Equal(1, updates);
 			Assert.Equal(5, ItemManager.instance.BackpackList.Count);
 			Assert.Equal(8, ItemManager.instance.SpecifyItemCount(230001));
 
-			server.Send("15002 0 GoodsEquipListResp {\"goods\":[{\"id\":21,\"goods_id\":101001,\"total\":1}]}");
+			server.Reply("15002 0 GoodsEquipListResp {\"goods\":[{\"id\":21,\"goods_id\":101001,\"total\":1}]}");
 			Assert.Equal(2, updates);
 			Assert.Equal(101001, ItemManager.instance.EquipList[0].itemcfg.id);
 
 			ItemManager.UseItem(ItemManager.instance.SpecifyItem(201001)[0].miteminfo.id, 1);
-			Assert.Equal("15003 GoodsUseReq {\"id\":14,\"num\":1}", server.NextSent(MsgId.GOODS_USE));
+			Assert.Equal("15003 GoodsUseReq {\"id\":14,\"num\":1}", server.Sent().Find(line => line.StartsWith(MsgId.GOODS_USE + " ")));
 		}
 	}
 
@@ -225,8 +156,8 @@ public class ItemTests
 	public void ConfirmDialogAndCurrencyOptionShowTextCostAndAffordability()
 	{
 		World.StartEngine();
-		using (ServerEnd server = new ServerEnd())
-			server.Send(BAG);
+		using (TestServer server = new TestServer())
+			server.Reply(BAG);
 		GameObject holder = new GameObject("Dialog");
 		holder.transform.parent = UiLayer().transform;
 		ClonePrefab dialogPlace = holder.AddComponent<ClonePrefab>();
@@ -460,10 +391,10 @@ public class ItemTests
 	public void BagCountsBoundAndUnboundAndWornGearApart()
 	{
 		World.StartEngine();
-		using (ServerEnd server = new ServerEnd())
+		using (TestServer server = new TestServer())
 		{
-			server.Send(BAG);
-			server.Send("15002 0 GoodsEquipListResp {\"goods\":[{\"id\":21,\"goods_id\":230001,\"total\":4}]}");
+			server.Reply(BAG);
+			server.Reply("15002 0 GoodsEquipListResp {\"goods\":[{\"id\":21,\"goods_id\":230001,\"total\":4}]}");
 		}
 		ItemManager items = ItemManager.instance;
 		Assert.Equal((8, 5), (items.SpecifyItemCount(230001), items.SpecifyItemUnBlend(230001)));
@@ -480,8 +411,8 @@ public class ItemTests
 		Assert.Equal(new List<int> { 230001, 230002 }, items.GetSkillUpLvMeterialConfigIDs());
 		Assert.Equal(("Body_100_1", "Body_200", string.Empty), (items.getNewerClothesID(100, 1), items.getNewerClothesID(200, 2), items.getNewerClothesID(300, 1)));
 
-		using (ServerEnd server = new ServerEnd())
-			server.Send("15001 3 GoodsBackpackListResp {\"goods\":[]}");
+		using (TestServer server = new TestServer())
+			server.Reply("15001 3 GoodsBackpackListResp {\"goods\":[]}");
 		Assert.Equal(8, items.SpecifyItemCount(230001));
 	}
 
@@ -489,8 +420,8 @@ public class ItemTests
 	public void UnknownGoodsHaveNoRowAndShowNothing()
 	{
 		World.StartEngine();
-		using (ServerEnd server = new ServerEnd())
-			server.Send(BAG);
+		using (TestServer server = new TestServer())
+			server.Reply(BAG);
 		ItemManager items = ItemManager.instance;
 		Assert.Null(items.GetGoodsCfg(777777));
 		Assert.Null(items.locateItem(16));

@@ -68,21 +68,6 @@ public class LuckyTests
 		return (LuckyRewardView)UIManager.instance.getPanel(LuckyModule.REWARD_PANEL);
 	}
 
-	private static string Logged(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	[Fact]
 	public void PanelMasksTypesAndShowsCostsDescriptionAndCurrencies()
@@ -225,13 +210,13 @@ public class LuckyTests
 
 			Click(view.luckyButtons[0]);
 			Assert.Equal("寻宝消耗不足", Tip());
-			string log = Logged(() => Click(view.luckyButtons[1]));
+			string log = World.Capture(() => Click(view.luckyButtons[1]));
 			Assert.Equal("元宝不足", Tip());
 			Assert.Contains("no panel " + JumpChargePanel.PATH, log);
 
 			PlayerManager.me.vip = 2;
 			Click(view.typeButtons[2]);
-			Assert.Contains("no panel " + JumpChargePanel.PATH, Logged(() => Click(view.luckyButtons[0])));
+			Assert.Contains("no panel " + JumpChargePanel.PATH, World.Capture(() => Click(view.luckyButtons[0])));
 			Assert.Equal("元宝不足", Tip());
 			PlayerManager.me.vip = 0;
 			Click(view.luckyButtons[0]);

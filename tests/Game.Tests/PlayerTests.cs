@@ -166,21 +166,6 @@ public class PlayerTests
 		return texts;
 	}
 
-	private static string Capture(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	private class LoadingWatcher : Mediator
 	{
@@ -268,7 +253,7 @@ public class PlayerTests
 			Assert.Equal(250, PlayerManager.me.gold);
 			Assert.Equal(2, updates.Count);
 
-			string log = Capture(() => server.Reply(Ints(1001, ((int)PlayerProperty.IntPropertyUpdateType.lv, 31))));
+			string log = World.Capture(() => server.Reply(Ints(1001, ((int)PlayerProperty.IntPropertyUpdateType.lv, 31))));
 			Assert.Contains("\"roleID\":\"1001\",\"roleName\":\"林月如\",\"roleLevel\":\"31\"", log);
 			Assert.Contains("\"type\":\"levelUp\"", log);
 		}
@@ -286,7 +271,7 @@ public class PlayerTests
 			Assert.Equal(7, PlayerManager.instance.GetProperty<int>("gold"));
 			Assert.Equal(0, PlayerManager.instance.GetProperty<int>("no_such_field"));
 
-			string log = Capture(() => server.Reply("13017 0 PlayerChangeAttributeForStringResp {\"obj_id\":1001,\"change_list\":[{\"index\":9,\"data\":\"x\"},{\"index\":2,\"data\":\"蜀山\"}]}"));
+			string log = World.Capture(() => server.Reply("13017 0 PlayerChangeAttributeForStringResp {\"obj_id\":1001,\"change_list\":[{\"index\":9,\"data\":\"x\"},{\"index\":2,\"data\":\"蜀山\"}]}"));
 			Assert.Contains("property.index: 9", log);
 			Assert.Equal("蜀山", PlayerManager.me.guild_name);
 		}

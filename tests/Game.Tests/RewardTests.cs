@@ -248,18 +248,7 @@ public class RewardTests
 			server.Sent();
 
 			PlayerManager.me.bind_gold = 39;
-			TextWriter console = Console.Out;
-			StringWriter log = new StringWriter();
-			Console.SetOut(log);
-			try
-			{
-				panel.OnEnsureBtnClick();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
-			Assert.Contains("no panel " + JumpChargePanel.PATH, log.ToString());
+			Assert.Contains("no panel " + JumpChargePanel.PATH, World.Capture(panel.OnEnsureBtnClick));
 			Assert.False(UIManager.instance.isPanelShow(RENAME));
 			Assert.Empty(Sent(server, 13329));
 		}

@@ -54,21 +54,6 @@ public class SdkTests
 		GameObject.Find("SDK").SendMessage("OnSDKMessage", text);
 	}
 
-	private static string Capture(Action action)
-	{
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			action();
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return log.ToString();
-	}
 
 	/// <summary>
 	/// The game server's side, on a free port that the game is then started with.
@@ -110,7 +95,7 @@ public class SdkTests
 		LoadingWatcher loading = new LoadingWatcher();
 		Facade.Instance.RegisterMediator(loading);
 		TcpListener server = StartServer();
-		string log = Capture(() =>
+		string log = World.Capture(() =>
 		{
 			StartWith("SdkOppo", port: PortOf(server));
 			PlayerLoop.RunFrames(2);
@@ -187,7 +172,7 @@ public class SdkTests
 	{
 		StartWith("SdkBaidu");
 		Send("1|{\"UserName\":\"b1\"}");
-		string log = Capture(() => Send("2|{\"UserName\":\"b2\"}"));
+		string log = World.Capture(() => Send("2|{\"UserName\":\"b2\"}"));
 		Assert.True(StateMachine.Instance.IsCurrentState<AccountState>());
 		Assert.Equal("b2", SDKManager.instance.loginInfo.userName);
 		Assert.DoesNotContain("SdkBaidu.Init(", log);
@@ -212,7 +197,7 @@ public class SdkTests
 		Send("1|{\"UserName\":\"b1\"}");
 		Send("3|");
 		Assert.True(StateMachine.Instance.IsCurrentState<SdkState>());
-		Assert.Contains("[Android] com.zalmerio.kj.xproject.platform.sdk_baidu.SdkBaidu.Login()", Capture(() => PlayerLoop.RunFrame()));
+		Assert.Contains("[Android] com.zalmerio.kj.xproject.platform.sdk_baidu.SdkBaidu.Login()", World.Capture(() => PlayerLoop.RunFrame()));
 
 		StateMachine.Instance.Init<PreGameState>();
 		Send("3|");
@@ -233,7 +218,7 @@ public class SdkTests
 		Assert.True(StateMachine.Instance.IsCurrentState<AccountState>());
 		Send("99|");
 		Assert.True(StateMachine.Instance.IsCurrentState<PreGameState>());
-		string log = Capture(() => PlayerLoop.RunSeconds(0.6f));
+		string log = World.Capture(() => PlayerLoop.RunSeconds(0.6f));
 		Assert.True(StateMachine.Instance.IsCurrentState<SdkState>());
 		Assert.Contains("[Android] " + javaClass + ".Login()", log);
 		Assert.DoesNotContain(javaClass + ".Init(", log);
@@ -252,7 +237,7 @@ public class SdkTests
 		SDKManager.RoleData role = new SDKManager.RoleData();
 		role.roleName = "张三";
 		role.roleLevel = "12";
-		string log = Capture(() => SDKManager.instance.SubmitRoleData(role));
+		string log = World.Capture(() => SDKManager.instance.SubmitRoleData(role));
 		string line = Assert.Single(log.Split('\n'), l => l.StartsWith("[Android] "));
 		Assert.StartsWith("[Android] " + call + "{", line);
 		Assert.Contains("\"roleName\":\"张三\",\"roleLevel\":\"12\"", line);
@@ -267,7 +252,7 @@ public class SdkTests
 		order.pay_param = "{\"gt\":3,\"gtn\":\"元宝\",\"m\":600,\"s\":\"1\",\"p\":\"oppo\",\"r\":\"9\",\"rn\":\"张三\",\"un\":\"u1\",\"g\":\"xy\",\"at\":1}";
 		OrderResult result = new OrderResult();
 		result.data = "O1";
-		string log = Capture(() => sdk.OpenPay(sdk.FillPayParam(order), result));
+		string log = World.Capture(() => sdk.OpenPay(sdk.FillPayParam(order), result));
 		Assert.Contains("[Android] com.szjzwl.xytx.nearme.gamecenter.SdkOppo.OpenPay({\"RechargeType\":3,\"RechargeName\":\"元宝\",\"Amount\":600,\"OrderID\":\"O1\",\"ServerID\":\"1\",\"Platform\":\"oppo\",\"PlayerID\":\"9\",\"PlayerName\":\"张三\",\"AccountName\":\"u1\",\"Game\":\"xy\",\"AmountType\":1,\"Count\":6000})", log);
 	}
 
@@ -284,7 +269,7 @@ public class SdkTests
 		pay.gtn = pay.s = pay.p = pay.r = pay.rn = pay.un = pay.g = "x";
 		OrderResult result = new OrderResult();
 		result.data = "O1";
-		string log = Capture(() => GameObject.Find("SDK").GetComponent<SDK>().OpenPay(pay, result));
+		string log = World.Capture(() => GameObject.Find("SDK").GetComponent<SDK>().OpenPay(pay, result));
 		string line = Assert.Single(log.Split('\n'), l => l.StartsWith("[Android] "));
 		Assert.Contains(".OpenPay({\"RechargeType\":0,", line);
 		Assert.EndsWith(keys, line.TrimEnd());
@@ -295,7 +280,7 @@ public class SdkTests
 	{
 		StartWith("Sdk83wan");
 		SDK sdk = GameObject.Find("SDK").GetComponent<SDK>();
-		string log = Capture(() =>
+		string log = World.Capture(() =>
 		{
 			Assert.Null(sdk.FillPayParam(new ResponseRechargeOrderResp()));
 			sdk.OpenPay(null, null);
@@ -314,13 +299,13 @@ public class SdkTests
 	public void ExitGoesToThePlatform(string platform, string javaClass)
 	{
 		StartWith(platform);
-		Assert.Contains("[Android] " + javaClass + ".Exit()", Capture(() => SDKManager.instance.Exit()));
+		Assert.Contains("[Android] " + javaClass + ".Exit()", World.Capture(() => SDKManager.instance.Exit()));
 	}
 
 	[Fact]
 	public void PtSetsUpWithDebugAndTheAgentId()
 	{
-		string log = Capture(() =>
+		string log = World.Capture(() =>
 		{
 			StartWith("SdkPt");
 			PlayerLoop.RunFrames(2);
@@ -332,21 +317,21 @@ public class SdkTests
 	public void KuaifaOpensItsUserCenter()
 	{
 		StartWith("SdkKuaifa");
-		string log = Capture(() => GameObject.Find("SDK").GetComponent<SdkKuaifa>().OpenUserCenter_Kuaifa());
+		string log = World.Capture(() => GameObject.Find("SDK").GetComponent<SdkKuaifa>().OpenUserCenter_Kuaifa());
 		Assert.Contains("[Android] com.zalmerio.kj.xproject.platform.sdk_kuaifa.SdkKuaifa.openUserCenter()", log);
 	}
 
 	[Fact]
 	public void WifiFollowsTheStateReadBack()
 	{
-		string log = Capture(() => StartWith("SdkOppo"));
+		string log = World.Capture(() => StartWith("SdkOppo"));
 		Assert.Contains("[Android] com.zalmerio.wifi.SDKWifi.Init(SDKWifi, CallBack)", log);
 		SDKWifi wifi = SDKManager.instance.SDKWifi;
 		Assert.False(wifi.IsWifi || wifi.IsConnected);
 
 		bool told = false;
 		wifi.OnStateChanged = () => told = true;
-		log = Capture(() => GameObject.Find("SDKWifi").SendMessage("CallBack", "changed"));
+		log = World.Capture(() => GameObject.Find("SDKWifi").SendMessage("CallBack", "changed"));
 		Assert.True(told);
 		Assert.Contains("[Android] com.zalmerio.wifi.SDKWifi.IsWifi()", log);
 
@@ -359,7 +344,7 @@ public class SdkTests
 	public void UpdateApkReachesThePlugin()
 	{
 		SDKUpdateAPK apk = new GameObject("SDKUpdateAPK").AddComponent<SDKUpdateAPK>();
-		string log = Capture(() =>
+		string log = World.Capture(() =>
 		{
 			apk.Init();
 			apk.UpdateAPK("http://127.0.0.1/game.apk", "md5");
@@ -383,14 +368,14 @@ public class SdkTests
 		me.guild_name = "一会";
 		me.career = career;
 		SDKWeme weme = new GameObject("SDKWeme").AddComponent<SDKWeme>();
-		string log = Capture(() => weme.LoginWeme());
+		string log = World.Capture(() => weme.LoginWeme());
 		Assert.Contains("[Android] com.xpoject.SDKWeme.LoginWeme({\"user_id\":\"42\",\"sex\":\"1\",\"head_url\":\"\",\"nick_name\":\"张三\",\"level\":\"10\",\"guild_name\":\"一会\",\"career\":\"" + careerName + "\"", log);
 
 		me.nick_name = "李四";
-		Assert.DoesNotContain("[Android]", Capture(() => weme.UpdateInfo()));
+		Assert.DoesNotContain("[Android]", World.Capture(() => weme.UpdateInfo()));
 		me.lv = 11;
-		Assert.Contains("com.xpoject.SDKWeme.UpdateInfo({\"user_id\":\"42\",\"sex\":\"1\",\"head_url\":\"\",\"nick_name\":\"李四\",\"level\":\"11\"", Capture(() => weme.UpdateInfo()));
-		Assert.Contains("[Android] com.xpoject.SDKWeme.OpenWeme()", Capture(() => weme.OpenWeme()));
+		Assert.Contains("com.xpoject.SDKWeme.UpdateInfo({\"user_id\":\"42\",\"sex\":\"1\",\"head_url\":\"\",\"nick_name\":\"李四\",\"level\":\"11\"", World.Capture(() => weme.UpdateInfo()));
+		Assert.Contains("[Android] com.xpoject.SDKWeme.OpenWeme()", World.Capture(() => weme.OpenWeme()));
 		UnityEngine.Object.Destroy(weme.gameObject);
 	}
 }

@@ -186,16 +186,12 @@ public class SkillTests : IDisposable
 		Assert.Equal(Enumerable.Repeat("该功能尚未开启", 3), Tips());
 
 		server.Reply("31001 0 PanelOpenResp {\"panel_id_list\":[{\"id\":7,\"notice\":255},{\"id\":40,\"notice\":255},{\"id\":11,\"notice\":255}]}");
-		StringWriter log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try
+		string log = World.Capture(() =>
 		{
 			foreach (UIButton button in jumps)
 				Click(button);
-		}
-		finally { Console.SetOut(console); }
-		Assert.Equal(2, log.ToString().Split("no panel UI/Prefab/Dungeons/DungeonsPanel").Length - 1);
+		});
+		Assert.Equal(2, log.Split("no panel UI/Prefab/Dungeons/DungeonsPanel").Length - 1);
 		Assert.Equal((3, true, false), (Tips().Count, UIManager.instance.isPanelShow(VITALITY), UIManager.instance.isPanelShow(SkillManager.PANEL)));
 	}
 

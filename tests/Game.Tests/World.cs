@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -12,10 +14,29 @@ public static class World
 	{
 		GameObject old = GameObject.Find("Engine");
 		if (old != null)
-			Object.Destroy(old);
+			UnityEngine.Object.Destroy(old);
 		GameObject go = new GameObject("Engine");
 		Engine engine = go.AddComponent<Engine>();
 		PlayerLoop.RunFrames(2);
 		return engine;
+	}
+
+	/// <summary>
+	/// What the game writes to the log while the action runs (the Android side's calls among it).
+	/// </summary>
+	public static string Capture(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
 	}
 }
