@@ -30,12 +30,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-                routine.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in PlayerLoop.coroutines)
@@ -61,11 +55,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             PlayerLoop.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return PlayerLoop.invokes.Exists(i => i.owner == this && i.method == methodName);
         }
     }
 

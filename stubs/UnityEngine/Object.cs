@@ -14,11 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get; set; }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().Name + ")";
@@ -86,11 +81,6 @@ namespace UnityEngine
                 PlayerLoop.Schedule(t, () => Destroy(obj, 0f));
             else
                 obj.DestroyNow();
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Destroy(obj, 0f);
         }
 
         public static void DontDestroyOnLoad(Object target)

@@ -100,8 +100,6 @@ namespace UnityEngine
         public static int frameCount { get { return frames; } }
         public static float time { get { return (float)(frames * (double)step); } }
         public static float deltaTime { get { return step; } }
-        public static float realtimeSinceStartup { get { return time; } }
-        public static float timeScale = 1f;
 
         internal static void Advance()
         {
