@@ -103,6 +103,9 @@ public class PanelTests
 		PlayerLoop.RunSeconds(2.1f);
 		Assert.Null(TipText());
 
+		TipsManager.ShowTip(216, new[] { "强化石" });
+		Assert.Equal("强化石不足", TipText());
+		PlayerLoop.RunSeconds(2.1f);
 		TipsManager.ShowTip("名字已存在！");
 		Assert.Equal("名字已存在！", TipText());
 	}
