@@ -8,6 +8,7 @@ using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 using ZALMERIOEngine.Managers;
+using static World;
 
 /// <summary>
 /// The craft screen opened from the town with the bag and gear the server sends; the craft command,
@@ -63,13 +64,6 @@ public class CraftTests
 		return server;
 	}
 
-	private static void Click(Component c) { c.gameObject.SendMessage("OnClick"); }
-
-	private static string Tip()
-	{
-		Transform camera = GameObject.Find("Camera").transform;
-		return camera.GetComponentsInChildren<Transform>().Last(t => t.name == "Tip").GetComponentInChildren<UILabel>().text;
-	}
 
 	private const string STRENGTHEN = "15104 GoodsStrengthenEquipReq {\"id\":78,\"status\":0,\"type\":";
 	private const string BUY = "15105 GoodsBuyStrengthenNumReq {\"id\":78,\"type\":";
@@ -107,7 +101,7 @@ public class CraftTests
 	{
 		using (TestServer server = Open(Goods(81, 240001, 1)))
 		{
-			Func<int, int, string> refusal = (lv, remain) => { Sword(server, lv, remain); Click(Page.btnStrengthen); return Tip(); };
+			Func<int, int, string> refusal = (lv, remain) => { Sword(server, lv, remain); Click(Page.btnStrengthen); return Tips().Last(); };
 			Assert.Equal("强化石不足", refusal(1, 3));
 			Bag(server, Goods(81, 240001, 6));
 			PlayerManager.me.bind_coin = 6000;
@@ -152,7 +146,7 @@ public class CraftTests
 			PlayerManager.me.gold = 0;
 			Sword(server, 1, 0);
 			Assert.Contains("no panel UI/Prefab/Recharge/RechargePanel", Logged(Page.btnBuyChance));
-			Assert.Equal("绑定元宝不足，请前往充值", Tip());
+			Assert.Equal("绑定元宝不足，请前往充值", Tips().Last());
 		}
 	}
 
@@ -178,7 +172,7 @@ public class CraftTests
 			PlayerManager.me.gold = 0;
 			Sword(server, 1, 3);
 			Click(Page.btnChooseSafety);
-			Assert.Equal((false, "幸运石不足"), (Page.togSafety.value, Tip()));
+			Assert.Equal((false, "幸运石不足"), (Page.togSafety.value, Tips().Last()));
 			// Level 3 is paid in gold only: short of it, the recharge screen.
 			Sword(server, 2, 3);
 			Assert.Contains("no panel UI/Prefab/Recharge/RechargePanel", Logged(Page.btnChooseSafety));

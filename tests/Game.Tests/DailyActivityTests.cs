@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The daily activity panel: online-time rewards, the Wi-Fi bonus and resource find-back, with the
@@ -27,11 +28,7 @@ public class DailyActivityTests
 	/// </summary>
 	private static TestServer InTown()
 	{
-		World.StartEngine();
-		TestServer server = new TestServer();
-		StateMachine.Instance.Init<GameState>();
-		server.Sent();
-		server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":{\"id\":1001,\"career\":100,\"sex\":1,\"gold\":100,\"bind_gold\":20,\"bind_coin\":500}}");
+		TestServer server = World.InTown("{\"id\":1001,\"career\":100,\"sex\":1,\"gold\":100,\"bind_gold\":20,\"bind_coin\":500}");
 		server.Reply("31001 0 PanelOpenResp {\"panel_id_list\":[{\"id\":1,\"notice\":255},{\"id\":2,\"notice\":255},{\"id\":5,\"notice\":255}]}");
 		server.Sent();
 		return server;
@@ -50,10 +47,6 @@ public class DailyActivityTests
 		return panel;
 	}
 
-	private static void Click(object button)
-	{
-		(button is Component c ? c.gameObject : (GameObject)button).SendMessage("OnClick");
-	}
 
 	private static string[] Texts<T>(Component parent, Func<T, UILabel> label) where T : Component
 	{
@@ -65,10 +58,6 @@ public class DailyActivityTests
 		return parent.GetComponentsInChildren<CommonItemSlot>().Select(slot => slot.icon.spriteName).ToArray();
 	}
 
-	private static string LastTip()
-	{
-		return GameObject.Find("Camera").transform.Cast<Transform>().Last(t => t.name == "Tip").GetComponentInChildren<UILabel>().text;
-	}
 
 
 	[Fact]
@@ -147,7 +136,7 @@ public class DailyActivityTests
 			Assert.Equal("领    取", view.txtGetActivityHint.text);
 
 			Click(view.btnGetReward);
-			Assert.Equal("请连接WiFi后再领取", LastTip());
+			Assert.Equal("请连接WiFi后再领取", Tips().Last());
 			Assert.Empty(server.Sent());
 
 			Engine engine = (Engine)ZALMERIOEngine.ZALMERIOBaseEngine.instance;
@@ -205,12 +194,12 @@ public class DailyActivityTests
 			PlayerManager.me.bind_coin = 299;
 			confirm.SetData(FindBackComfirmPanel.ViewType.coin, daily);
 			Click(confirm.btnOK);
-			Assert.Equal("绑定铜钱不足", LastTip());
+			Assert.Equal("绑定铜钱不足", Tips().Last());
 
 			PlayerManager.me.gold = 9;
 			confirm.SetData(FindBackComfirmPanel.ViewType.gold, daily);
 			string log = World.Capture(() => Click(confirm.btnOK));
-			Assert.Equal("元宝不足", LastTip());
+			Assert.Equal("元宝不足", Tips().Last());
 			Assert.Contains("no panel " + JumpChargePanel.PATH, log);
 			Assert.Empty(server.Sent());
 			Assert.True(UIManager.instance.isPanelShow(ResConfig.FIND_BACK_COMFIRM_PANEL));

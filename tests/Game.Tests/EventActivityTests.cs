@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The open-server and last activity panels with the server's activity data.
@@ -25,13 +26,7 @@ public class EventActivityTests
 
 	private static TestServer InTown(string info = "")
 	{
-		World.StartEngine();
-		TestServer server = new TestServer();
-		StateMachine.Instance.Init<GameState>();
-		server.Sent();
-		server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":{\"id\":1001,\"career\":100,\"sex\":1,\"gold\":100" + info + "}}");
-		server.Sent();
-		return server;
+		return World.InTown("{\"id\":1001,\"career\":100,\"sex\":1,\"gold\":100" + info + "}");
 	}
 
 	private static T Open<T>(string townButton, string tab) where T : Panel
@@ -54,7 +49,6 @@ public class EventActivityTests
 		return panel;
 	}
 
-	private static void Click(object button) => (button is Component c ? c.gameObject : (GameObject)button).SendMessage("OnClick");
 
 	// The shown labels (buttons) named name under root, in order.
 	private static string[] Labels(Component root, string name) =>

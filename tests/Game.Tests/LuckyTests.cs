@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The lucky draw panel opened from the town, the draw request and the result panel its reply opens.
@@ -37,21 +38,6 @@ public class LuckyTests
 		return server.Sent().Where(line => line.StartsWith("13360 ")).ToArray();
 	}
 
-	private static void Click(Component c)
-	{
-		Click(c.gameObject);
-	}
-
-	private static void Click(GameObject go)
-	{
-		go.SendMessage("OnClick");
-	}
-
-	private static string Tip()
-	{
-		Transform tip = GameObject.Find("Camera").transform.Cast<Transform>().LastOrDefault(t => t.name == "Tip");
-		return tip == null ? null : tip.GetComponentInChildren<UILabel>().text;
-	}
 
 	private static string[] Costs(LuckyView view)
 	{
@@ -204,43 +190,43 @@ public class LuckyTests
 		{
 			PlayerManager.me.vip = 0;
 			Click(view.typeButtons[2]);
-			Assert.Equal(("VIP等级不足，无法寻宝", 1), (Tip(), view.currencyType));
+			Assert.Equal(("VIP等级不足，无法寻宝", 1), (Tips().LastOrDefault(), view.currencyType));
 			Click(view.typeButtons[1]);
-			Assert.Equal(("等级不符，无法寻宝", 1), (Tip(), view.currencyType));
+			Assert.Equal(("等级不符，无法寻宝", 1), (Tips().LastOrDefault(), view.currencyType));
 
 			Click(view.luckyButtons[0]);
-			Assert.Equal("寻宝消耗不足", Tip());
+			Assert.Equal("寻宝消耗不足", Tips().LastOrDefault());
 			string log = World.Capture(() => Click(view.luckyButtons[1]));
-			Assert.Equal("元宝不足", Tip());
+			Assert.Equal("元宝不足", Tips().LastOrDefault());
 			Assert.Contains("no panel " + JumpChargePanel.PATH, log);
 
 			PlayerManager.me.vip = 2;
 			Click(view.typeButtons[2]);
 			Assert.Contains("no panel " + JumpChargePanel.PATH, World.Capture(() => Click(view.luckyButtons[0])));
-			Assert.Equal("元宝不足", Tip());
+			Assert.Equal("元宝不足", Tips().LastOrDefault());
 			PlayerManager.me.vip = 0;
 			Click(view.luckyButtons[0]);
-			Assert.Equal("VIP等级不足，无法寻宝", Tip());
+			Assert.Equal("VIP等级不足，无法寻宝", Tips().LastOrDefault());
 			PlayerManager.me.lv = 5;
 			Click(view.luckyButtons[0]);
-			Assert.Equal("等级不符，无法寻宝", Tip());
+			Assert.Equal("等级不符，无法寻宝", Tips().LastOrDefault());
 
 			// The result panel checks the cost first, then the level, then the VIP level.
 			server.Reply("13360 0 PlayerLuckyResp {\"type\":1,\"item\":[]}");
 			Click(Reward().luckyButton);
-			Assert.Equal("寻宝消耗不足", Tip());
+			Assert.Equal("寻宝消耗不足", Tips().LastOrDefault());
 			server.Reply("13360 0 PlayerLuckyResp {\"type\":2,\"item\":[]}");
 			Click(Reward().luckyButton);
-			Assert.Equal("元宝不足", Tip());
+			Assert.Equal("元宝不足", Tips().LastOrDefault());
 			PlayerManager.me.gold = 10;
 			server.Reply("13360 0 PlayerLuckyResp {\"type\":1,\"item\":[]}");
 			Click(Reward().luckyButton);
-			Assert.Equal("等级不符，无法寻宝", Tip());
+			Assert.Equal("等级不符，无法寻宝", Tips().LastOrDefault());
 			PlayerManager.me.lv = 20;
 			PlayerManager.me.gold = 50;
 			server.Reply("13360 0 PlayerLuckyResp {\"type\":5,\"item\":[]}");
 			Click(Reward().luckyButton);
-			Assert.Equal("VIP等级不足，无法寻宝", Tip());
+			Assert.Equal("VIP等级不足，无法寻宝", Tips().LastOrDefault());
 			Assert.Empty(Draws(server));
 		}
 	}

@@ -8,6 +8,7 @@ using NetProtocol;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// Mail, PK mode, team, character screen and feedback form from the town main panel, fed by the server; small behaviours.
@@ -19,26 +20,6 @@ public class MailPkTeamRoleTests
 	private const string ROLE = "UI/Prefab/BackPack/RoleComPanel";
 	private const string FEEDBACK = "UI/Prefab/LeaveMessage/LeaveMessagePanel";
 
-	private static TestServer InTown()
-	{
-		World.StartEngine();
-		TestServer server = new TestServer();
-		StateMachine.Instance.Init<GameState>();
-		server.Sent();
-		server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":" + ME + "}");
-		server.Sent();
-		return server;
-	}
-
-	private static void Click(string path)
-	{
-		GameObject.Find(path).SendMessage("OnClick");
-	}
-
-	private static void Click(Component c)
-	{
-		c.SendMessage("OnClick");
-	}
 
 	private static void RunUntil(Func<bool> done, int frames = 500)
 	{
@@ -49,16 +30,11 @@ public class MailPkTeamRoleTests
 		}
 	}
 
-	private static List<string> Tips()
-	{
-		return GameObject.Find("Camera").transform.Cast<Transform>().Where(t => t.name == "Tip")
-			.Select(t => t.GetComponentInChildren<UILabel>().text).ToList();
-	}
 
 	[Fact]
 	public void MailButtonTogglesThePanelAndEachCommandSendsItsRequest()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			Click("Camera/TownMainPanel/btnMail");
 			Assert.NotNull(GameObject.Find("Camera/MailPanel"));
@@ -81,7 +57,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void ModeChangeIsSentAndTheCounterShowsWhileHitWithinTenSeconds()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			Facade.Instance.SendNotification(PKModeCommand.NAME, new PlayerChangeModeReq { mode = 2 }, PKModeNotes.PKMODE_CHANGE_MODE);
 			Assert.Equal(new[] { "13012 PlayerChangeModeReq {\"mode\":2}" }, server.Sent());
@@ -102,7 +78,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void ModeIconFollowsTheModeAndTipsOnlyOnAChange()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			List<string> shown = new List<string>();
 			foreach (int mode in new[] { 1, 1, 2, 3, 4, 10, 20, 25, 5 })
@@ -131,7 +107,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void TeamListShowsTheMembersAndTheLeaderKicksAndAssigns()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			Click("Camera/TownMainPanel/btnParty");
 			server.Reply(Team(1));
@@ -155,7 +131,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void LeaderOnlyControlsShowOnlyToTheLeader()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			server.Reply(Team(2));
 			Click("Camera/TownMainPanel/btnParty");
@@ -169,7 +145,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void InviteAndApplyPromptsOpenABoxWhoseAnswerIsSentAndFadeAfterAMinute()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			server.Reply("24002 0 PlayerTeamInviteResp {\"team_id\":77}");
 			Click("Camera/PartyCall");
@@ -204,7 +180,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void CharacterScreenShowsThePlayerAndRefreshes()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		{
 			server.Reply("15002 0 GoodsEquipListResp {\"goods\":[{\"id\":78,\"goods_id\":101001,\"total\":1}]}");
 			Click("Camera/TownMainPanel/btnRole");
@@ -252,7 +228,7 @@ public class MailPkTeamRoleTests
 	[Fact]
 	public void FeedbackChecksItsFieldsThenSendsThanksClearsAndCloses()
 	{
-		using (TestServer server = InTown())
+		using (TestServer server = InTown(ME))
 		using (HttpListener http = new HttpListener())
 		{
 			http.Prefixes.Add(new Uri(ConfigManager.instance.GetValue("LeaveMessage", "Url")).GetLeftPart(UriPartial.Authority) + "/");

@@ -1,8 +1,10 @@
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// A panel that counts its hooks, shown from a prefab the test writes beside the game's own.
@@ -88,26 +90,20 @@ public class PanelTests
 		Assert.False(button.activeSelf);
 	}
 
-	private static string TipText()
-	{
-		GameObject tip = GameObject.Find("Camera/Tip");
-		return tip == null ? null : tip.GetComponentInChildren<UILabel>().text;
-	}
-
 	[Fact]
 	public void TipsShowOnScreenForAWhile()
 	{
 		World.StartEngine();
 		TipsManager.ShowTip(232);
-		Assert.Equal("元宝不足", TipText());
+		Assert.Equal("元宝不足", Tips().LastOrDefault());
 		PlayerLoop.RunSeconds(2.1f);
-		Assert.Null(TipText());
+		Assert.Null(Tips().LastOrDefault());
 
 		TipsManager.ShowTip(216, new[] { "强化石" });
-		Assert.Equal("强化石不足", TipText());
+		Assert.Equal("强化石不足", Tips().LastOrDefault());
 		PlayerLoop.RunSeconds(2.1f);
 		TipsManager.ShowTip("名字已存在！");
-		Assert.Equal("名字已存在！", TipText());
+		Assert.Equal("名字已存在！", Tips().LastOrDefault());
 	}
 
 	[Fact]

@@ -1,98 +1,14 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.Json;
-using System.Threading;
 using NetProtocol;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
 using ZALMERIOEngine.Managers;
-
-/// <summary>
-/// The game server's end of the connection: the lines the game sent, and reply lines handed to the
-/// game through SocketManager and ProtocolManager.
-/// </summary>
-public class TestServer : IDisposable
-{
-	private TcpListener listener;
-	private TcpClient client;
-	private StreamWriter writer;
-	private ConcurrentQueue<string> sent = new ConcurrentQueue<string>();
-
-	public TestServer()
-	{
-		listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		Assert.True(SocketManager.instance.Connect("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port));
-		client = listener.AcceptTcpClient();
-		writer = new StreamWriter(client.GetStream(), new UTF8Encoding(false)) { AutoFlush = true, NewLine = "\n" };
-		StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8);
-		new Thread(() =>
-		{
-			try
-			{
-				string line;
-				while ((line = reader.ReadLine()) != null)
-					sent.Enqueue(line);
-			}
-			catch (Exception)
-			{
-			}
-		}) { IsBackground = true }.Start();
-	}
-
-	/// <summary>
-	/// The lines the game sent since the last call: waits up to half a second for the first, then
-	/// until no more come.
-	/// </summary>
-	public List<string> Sent()
-	{
-		List<string> lines = new List<string>();
-		string line;
-		for (int i = 0; i < 50; i++)
-		{
-			Thread.Sleep(10);
-			int before = lines.Count;
-			while (sent.TryDequeue(out line))
-				lines.Add(line);
-			if (lines.Count > 0 && lines.Count == before)
-				break;
-		}
-		return lines;
-	}
-
-	/// <summary>
-	/// Sends a reply line and runs frames until the game has handed it to its listeners.
-	/// </summary>
-	public void Reply(string line)
-	{
-		int id = int.Parse(line.Split(' ')[0]);
-		bool done = false;
-		EventListener handed = args => done = true;
-		ProtocolManager.instance.AddProtocolListent(id, handed);
-		writer.WriteLine(line);
-		for (int i = 0; i < 500 && !done; i++)
-		{
-			Thread.Sleep(2);
-			PlayerLoop.RunFrame();
-		}
-		ProtocolManager.instance.RemoveProtocolListent(id, handed);
-		Assert.True(done, "not handed out: " + line);
-	}
-
-	public void Dispose()
-	{
-		client.Close();
-		listener.Stop();
-	}
-}
+using static World;
 
 /// <summary>
 /// PlayerManager as the engine joins it: the player info, its updates, the hero on the town map and
@@ -109,13 +25,7 @@ public class PlayerTests
 	/// </summary>
 	private static TestServer EnterTown(string info = ME)
 	{
-		World.StartEngine();
-		TestServer server = new TestServer();
-		StateMachine.Instance.Init<GameState>();
-		Assert.Equal(new[] { "13001 null null" }, server.Sent());
-		server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":" + info + "}");
-		server.Sent(); // what the game asks for once in the game (the login gifts, 13108)
-		return server;
+		return InTown(info);
 	}
 
 	private static List<object[]> Listen(object target, string name)
@@ -155,16 +65,6 @@ public class PlayerTests
 		return Ints(1001, ((int)PlayerProperty.IntPropertyUpdateType.mp, mp));
 	}
 
-	private static List<string> Tips()
-	{
-		List<string> texts = new List<string>();
-		foreach (Transform child in GameObject.Find("Camera").transform)
-		{
-			if (child.name == "Tip")
-				texts.Add(child.GetComponentInChildren<UILabel>().text);
-		}
-		return texts;
-	}
 
 
 	private class LoadingWatcher : Mediator

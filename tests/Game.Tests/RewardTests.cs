@@ -6,6 +6,7 @@ using NetProtocol;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The weekly sign-in panel with its milestones and activation codes, the reward command, and the
@@ -44,10 +45,6 @@ public class RewardTests
 		return server.Sent().Where(line => line.StartsWith(id + " ")).ToList();
 	}
 
-	private static List<string> Tips()
-	{
-		return GameObject.Find("Camera").transform.Cast<Transform>().Where(t => t.name == "Tip").Select(t => t.GetComponentInChildren<UILabel>().text).ToList();
-	}
 
 	private static void Click(Component parent, string child)
 	{

@@ -6,6 +6,7 @@ using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
+using static World;
 
 /// <summary>
 /// The skill screen opened from the town: the shown skill's detail, activation, level-up page and
@@ -65,10 +66,6 @@ public class SkillTests : IDisposable
 		button.gameObject.SendMessage("OnClick");
 	}
 
-	private static List<string> Tips()
-	{
-		return GameObject.Find("Camera").transform.Cast<Transform>().Where(t => t.name == "Tip").Select(t => t.GetComponentInChildren<UILabel>().text).ToList();
-	}
 
 	[Fact]
 	public void SkillDetailShowsPowerDescriptionAndTheLevelUpPage()
