@@ -152,13 +152,7 @@ namespace UnityEngine
                     if (typeof(Object).IsAssignableFrom(f.FieldType))
                         links.Add(root => f.SetValue(c, Pick(Find(root, text), f.FieldType)));
                     else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>) && typeof(Object).IsAssignableFrom(f.FieldType.GetGenericArguments()[0]))
-                        links.Add(root =>
-                        {
-                            System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
-                            if (list == null)
-                                f.SetValue(c, list = (System.Collections.IList)Activator.CreateInstance(f.FieldType));
-                            list.Add(Pick(Find(root, text), f.FieldType.GetGenericArguments()[0]));
-                        });
+                        links.Add(root => AddToList(c, f, Pick(Find(root, text), f.FieldType.GetGenericArguments()[0])));
                     else
                         f.SetValue(c, Convert(text, f.FieldType));
                     return;
@@ -250,10 +244,7 @@ namespace UnityEngine
                     }
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
                     {
-                        System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
-                        if (list == null)
-                            f.SetValue(c, list = (System.Collections.IList)Activator.CreateInstance(ft));
-                        list.Add(Pick(child.gameObject, ft.GetGenericArguments()[0]));
+                        AddToList(c, f, Pick(child.gameObject, ft.GetGenericArguments()[0]));
                     }
                     else
                     {
@@ -262,6 +253,15 @@ namespace UnityEngine
                 }
                 Bind(child.gameObject);
             }
+        }
+
+        /// <summary>Adds item to the component's list field, making the list when there is none yet.</summary>
+        static void AddToList(Component c, FieldInfo f, object item)
+        {
+            System.Collections.IList list = (System.Collections.IList)f.GetValue(c);
+            if (list == null)
+                f.SetValue(c, list = (System.Collections.IList)Activator.CreateInstance(f.FieldType));
+            list.Add(item);
         }
 
         static object Pick(GameObject go, Type type)
