@@ -5,13 +5,16 @@ using UnityEngine;
 using ZALMERIOEngine.Managers;
 
 /// <summary>
-/// Connects to the game server of config.ini and sends the account login with the platform's sign-in
-/// (the agent id of config.ini when the platform gave none); a reply with code 0 enters GameState.
+/// In the sign-in scene, connects to the game server of config.ini and sends the account login with
+/// the platform's sign-in (the agent id of config.ini when the platform gave none); a reply with code
+/// 0 enters GameState.
 /// </summary>
 public class AccountState : State
 {
 	public override void Enter(string evt, object arg)
 	{
+		if (!(Scene.Instance is AccountLoginScene))
+			Scene.Load<AccountLoginScene>();
 		SendLoading(0.3f, "登录平台成功");
 		ProtocolManager.instance.AddProtocolListent(MsgId.ACCOUNT_LOGIN, OnAccountLogin);
 		string host = ConfigManager.instance.GetValue("Server", "Host");

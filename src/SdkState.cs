@@ -1,5 +1,5 @@
 /// <summary>
-/// Waits for the platform SDK's sign-in; SDK.LoginComplete moves on to AccountState. On its first
+/// Waits for the platform SDK's sign-in, in the sign-in scene; SDK.LoginComplete moves on to AccountState. On its first
 /// frame it sets the SDK up and asks for the sign-in. "SDK_INIT_EX" with true tells it the SDK is
 /// already set up, as it is after a switch of account; "Relogin" and "SwitchAccount" ask again.
 /// </summary>
@@ -10,6 +10,8 @@ public class SdkState : State
 
 	public override void Enter(string evt, object arg)
 	{
+		if (!(Scene.Instance is AccountLoginScene))
+			Scene.Load<AccountLoginScene>();
 		sdkReady = evt == "SwitchAccount";
 	}
 

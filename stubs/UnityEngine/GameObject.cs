@@ -10,6 +10,7 @@ namespace UnityEngine
 
         internal readonly List<Component> components = new List<Component>();
         internal bool inScene;
+        internal bool keptOnLoad;
         bool mActive = true;
 
         public Transform transform { get; private set; }
@@ -42,6 +43,8 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
+
+        public SceneManagement.Scene scene { get { return new SceneManagement.Scene(keptOnLoad ? "DontDestroyOnLoad" : "Game"); } }
 
         public bool activeSelf { get { return mActive; } }
 
@@ -82,14 +85,17 @@ namespace UnityEngine
                 Activate(child.gameObject);
         }
 
-        /// <summary>OnDisable down the tree; the object whose activity changed is visited even when SetActive(false) made it inactive itself.</summary>
+        /// <summary>OnDisable down the tree, its coroutines stopped; the object whose activity changed is visited even when SetActive(false) made it inactive itself.</summary>
         static void Deactivate(GameObject go, bool changed = false)
         {
             if (!go.mActive && !changed)
                 return;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && mb.enabled && mb.awoken && !mb.destroyed)
+                {
+                    mb.StopAllCoroutines();
                     Messages.Call(mb, "OnDisable");
+                }
             foreach (Transform child in go.transform.children.ToArray())
                 Deactivate(child.gameObject);
         }

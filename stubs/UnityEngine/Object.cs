@@ -83,8 +83,12 @@ namespace UnityEngine
                 obj.DestroyNow();
         }
 
+        /// <summary>Marks the object to outlive scene changes; the stand-in keeps the mark per object.</summary>
         public static void DontDestroyOnLoad(Object target)
         {
+            GameObject go = target is Component c ? c.gameObject : target as GameObject;
+            if (go != null)
+                go.keptOnLoad = true;
         }
 
         internal virtual void DestroyNow()

@@ -89,6 +89,34 @@ public class SdkTests
 		}
 	}
 
+	/// <summary>
+	/// The server's side of an Oppo sign-in: takes the game's connection and its account login, then
+	/// sends the player's info, and runs frames until the loading screen has closed over the town.
+	/// </summary>
+	private static TcpClient SignIn(TcpListener server)
+	{
+		Send("1|{\"user_id\":\"u1\",\"token\":\"ssoid=S1&uid=U1\"}");
+		Assert.True(server.Pending());
+		TcpClient client = server.AcceptTcpClient();
+		StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8);
+		StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true };
+		Assert.Equal("10001 AccountLoginReq {\"user_name\":\"u1\",\"login_key\":\"S1\",\"password\":\"U1\",\"agent_id\":\"1\"}", reader.ReadLine());
+		writer.Write("10001 0 AccountLoginResp {}\n");
+		for (int i = 0; i < 200 && !StateMachine.Instance.IsCurrentState<GameState>(); i++)
+		{
+			System.Threading.Thread.Sleep(5);
+			PlayerLoop.RunFrame();
+		}
+		Assert.Equal("13001 null null", reader.ReadLine());
+		writer.Write("13001 0 PlayerResponsePlayerInfoResp {\"info\":{\"id\":1001,\"nick_name\":\"李逍遥\",\"lv\":30}}\n");
+		for (int i = 0; i < 400 && GameObject.Find("LoadingPanel") != null; i++)
+		{
+			System.Threading.Thread.Sleep(1);
+			PlayerLoop.RunFrame();
+		}
+		return client;
+	}
+
 	[Fact]
 	public void SignInThroughTheConfiguredPlatformReachesTheTown()
 	{
@@ -103,28 +131,27 @@ public class SdkTests
 		Assert.Contains("[Android] com.szjzwl.xytx.nearme.gamecenter.SdkOppo.Init({\"GameObject\":\"SDK\",\"Method\":\"OnSDKMessage\"})", log);
 		Assert.Contains("[Android] com.szjzwl.xytx.nearme.gamecenter.SdkOppo.Login()", log);
 
-		Send("1|{\"user_id\":\"u1\",\"token\":\"ssoid=S1&uid=U1\"}");
-		Assert.True(server.Pending());
-		using (TcpClient client = server.AcceptTcpClient())
+		using (TcpClient client = SignIn(server))
 		{
-			StreamReader reader = new StreamReader(client.GetStream(), Encoding.UTF8);
-			Assert.Equal("10001 AccountLoginReq {\"user_name\":\"u1\",\"login_key\":\"S1\",\"password\":\"U1\",\"agent_id\":\"1\"}", reader.ReadLine());
-			new StreamWriter(client.GetStream()) { AutoFlush = true }.Write("10001 0 AccountLoginResp {}\n");
-			for (int i = 0; i < 200 && !StateMachine.Instance.IsCurrentState<GameState>(); i++)
+			Facade.Instance.RemoveMediator(loading.MediatorName);
+			Assert.Equal("u1", SettingManager.instance.accountData.LocalAccount);
+			Assert.Equal("u1", PlayerPrefs.GetString("LocalAccount"));
+			List<LoadingData> steps = loading.seen.Select(n => (LoadingData)n.Body).ToList();
+			Assert.Contains(steps, d => d.loadingValue == 0.3f && d.desc == "登录平台成功" && d.isShowDesc);
+			Assert.Contains(steps, d => d.loadingValue == 0.5f && d.desc == "登录服务器成功" && d.isShowDesc);
+			Assert.Null(GameObject.Find("LoadingPanel"));
+			Assert.NotNull(GameObject.Find("Camera/TownMainPanel"));
+
+			// Signing in again leaves the town, and enters it again with one hero, the loading screen
+			// closing as the first time.
+			using (TcpClient again = SignIn(server))
 			{
-				System.Threading.Thread.Sleep(5);
-				PlayerLoop.RunFrame();
+				Assert.Null(GameObject.Find("LoadingPanel"));
+				Assert.Single(UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects(), go => go.name == "Hero2D");
+				Assert.NotNull(GameObject.Find("Camera/TownMainPanel"));
 			}
 		}
 		server.Stop();
-		Facade.Instance.RemoveMediator(loading.MediatorName);
-
-		Assert.True(StateMachine.Instance.IsCurrentState<GameState>());
-		Assert.Equal("u1", SettingManager.instance.accountData.LocalAccount);
-		Assert.Equal("u1", PlayerPrefs.GetString("LocalAccount"));
-		List<LoadingData> steps = loading.seen.Select(n => (LoadingData)n.Body).ToList();
-		Assert.Contains(steps, d => d.loadingValue == 0.3f && d.desc == "登录平台成功" && d.isShowDesc);
-		Assert.Contains(steps, d => d.loadingValue == 0.5f && d.desc == "登录服务器成功" && d.isShowDesc);
 	}
 
 	/// <summary>
