@@ -87,6 +87,11 @@ public class SDKManager : ManagerTemplate<SDKManager>
 		sdk.SubmitRoleData(roleData);
 	}
 
+	public PayParam FillPayParam(NetProtocol.ResponseRechargeOrderResp resp)
+	{
+		return sdk.FillPayParam(resp);
+	}
+
 	public void OpenPay(PayParam payParam, OrderResult resp)
 	{
 		sdk.OpenPay(payParam, resp);

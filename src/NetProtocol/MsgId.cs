@@ -31,7 +31,7 @@ namespace NetProtocol
 	///   13312 WifiRewardInfoResp          13313 WifiRewardGetReq/Resp
 	///   20040 TimeActivityInfoResp        20041 TimeActivityRewardReq          20042 CumulativeRechargeConsumeInfo
 	///   20043 AcumulativeConsumeRewardReq 20044 GrowGiftInfoResp               20045 GrowGiftGetRewardReq
-	///   20046 SingleRechargeInfoResp
+	///   20046 SingleRechargeInfoResp      20047 RequestRechargeOrderReq/ResponseRechargeOrderResp
 	///   13407 PlayerLivenessInfoResp
 	///   16001 SkillListResp               16002 ActiveSkillReq                 16003 UplvSkillReq
 	///   21001 FightBeAttackedResp
@@ -138,6 +138,9 @@ namespace NetProtocol
 
 		/// <summary>SingleRechargeInfoResp: the one-off top-up rewards, sent again after each top-up.</summary>
 		public const int SINGLE_RECHARGE_INFO = 20046;
+
+		/// <summary>RequestRechargeOrderReq / ResponseRechargeOrderResp: a top-up's order, made by the server.</summary>
+		public const int RECHARGE_ORDER = 20047;
 
 		/// <summary>FightBeAttackedResp: the local player was hit.</summary>
 		public const int FIGHT_BE_ATTACKED = 21001;

@@ -221,16 +221,17 @@ public class EventActivityTests
 	}
 
 	[Fact]
-	public void OneOffTopUpRowsShowTimesLeftAndAskBillingUnpaid()
+	public void OneOffTopUpRowsShowTimesLeftAndBillTheServersOrderUnpaid()
 	{
 		using (TestServer server = InTown())
 		{
 			server.Reply("20046 0 SingleRechargeInfoResp {\"acts\":[" + Ids("max", (1, 2)) + "]}");
 			Transform tab = OpenLast(server, "SingleRechargeView").singleRewards.transform;
 			Assert.Equal(new[] { "[00ff00]今日还可完成:2次[-]" }, Labels(tab, "nMaxTimeLabletxt"));
-			string log = World.Capture(() => Click(Buttons(tab, "nGetRewardBt")[0]));
-			Assert.Contains("OpenPay({\"RechargeType\":0,\"RechargeName\":null,\"Amount\":600,", log);
-			Assert.Empty(server.Sent());
+			Assert.DoesNotContain("OpenPay", World.Capture(() => Click(Buttons(tab, "nGetRewardBt")[0])));
+			Assert.Equal(new[] { "20047 RequestRechargeOrderReq {\"amount\":600}" }, server.Sent());
+			string log = World.Capture(() => server.Reply(SdkTests.Order(SdkTests.PAY)));
+			Assert.Contains("[Android] com.szjzwl.xytx.nearme.gamecenter.SdkOppo.OpenPay({\"RechargeType\":3,\"RechargeName\":\"元宝\",\"Amount\":600,\"OrderID\":\"O1\",\"ServerID\":\"1\",\"Platform\":\"oppo\",\"PlayerID\":\"9\",\"PlayerName\":\"张三\",\"AccountName\":\"u1\",\"Game\":\"xy\",\"AmountType\":1,\"Count\":6000})", log);
 		}
 	}
 

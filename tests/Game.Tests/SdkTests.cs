@@ -270,50 +270,58 @@ public class SdkTests
 		Assert.Contains("\"roleName\":\"张三\",\"roleLevel\":\"12\"", line);
 	}
 
-	[Fact]
-	public void OppoPayBuildsItsParametersAndSendsThem()
+	/// <summary>
+	/// Pay parameters as the server's order gives them.
+	/// </summary>
+	internal const string PAY = "{\"gt\":3,\"gtn\":\"元宝\",\"m\":600,\"s\":\"1\",\"p\":\"oppo\",\"r\":\"9\",\"rn\":\"张三\",\"un\":\"u1\",\"g\":\"xy\",\"at\":1}";
+
+	/// <summary>
+	/// The server's reply to a top-up's order request: the pay parameters and the order id O1.
+	/// </summary>
+	internal static string Order(string payParam)
 	{
-		StartWith("SdkOppo");
-		SDK sdk = GameObject.Find("SDK").GetComponent<SDK>();
 		ResponseRechargeOrderResp order = new ResponseRechargeOrderResp();
-		order.pay_param = "{\"gt\":3,\"gtn\":\"元宝\",\"m\":600,\"s\":\"1\",\"p\":\"oppo\",\"r\":\"9\",\"rn\":\"张三\",\"un\":\"u1\",\"g\":\"xy\",\"at\":1}";
-		OrderResult result = new OrderResult();
-		result.data = "O1";
-		string log = World.Capture(() => sdk.OpenPay(sdk.FillPayParam(order), result));
-		Assert.Contains("[Android] com.szjzwl.xytx.nearme.gamecenter.SdkOppo.OpenPay({\"RechargeType\":3,\"RechargeName\":\"元宝\",\"Amount\":600,\"OrderID\":\"O1\",\"ServerID\":\"1\",\"Platform\":\"oppo\",\"PlayerID\":\"9\",\"PlayerName\":\"张三\",\"AccountName\":\"u1\",\"Game\":\"xy\",\"AmountType\":1,\"Count\":6000})", log);
+		order.pay_param = payParam;
+		order.order_id = "O1";
+		return "20047 0 ResponseRechargeOrderResp " + JsonSerializer.Serialize(order, SocketManager.JsonOptions);
 	}
 
+	/// <summary>
+	/// A top-up asks the server for its order, whose pay parameters and order id go to the platform
+	/// with the platform's own keys.
+	/// </summary>
 	[Theory]
 	[InlineData("SdkHtc", "1|{\"userId\":\"h1\",\"session\":\"s1\"}", ",\"userId\":\"h1\",\"session\":\"s1\"})")]
 	[InlineData("SdkKuaiwan", "1|{\"sid\":\"k1\"}", ",\"Sid\":\"k1\"})")]
 	[InlineData("SdkPt", "1|{}", ",\"Level\":7})")]
-	public void PayRequestsCarryThePlatformsKeys(string platform, string login, string keys)
+	public void PayRequestsCarryTheServersOrderAndThePlatformsKeys(string platform, string login, string keys)
 	{
 		StartWith(platform);
 		Send(login);
 		PlayerManager.me.lv = 7;   // Pt adds the player's level
-		PayParam pay = new PayParam();
-		pay.gtn = pay.s = pay.p = pay.r = pay.rn = pay.un = pay.g = "x";
-		OrderResult result = new OrderResult();
-		result.data = "O1";
-		string log = World.Capture(() => GameObject.Find("SDK").GetComponent<SDK>().OpenPay(pay, result));
-		string line = Assert.Single(log.Split('\n'), l => l.StartsWith("[Android] "));
-		Assert.Contains(".OpenPay({\"RechargeType\":0,", line);
-		Assert.EndsWith(keys, line.TrimEnd());
+		using (TestServer server = new TestServer())
+		{
+			RechargeManager.instance.RechargeRmb(600);
+			Assert.Equal(new[] { "20047 RequestRechargeOrderReq {\"amount\":600}" }, server.Sent());
+			string log = World.Capture(() => server.Reply(Order(PAY)));
+			string line = Assert.Single(log.Split('\n'), l => l.StartsWith("[Android] "));
+			Assert.Contains(".OpenPay({\"RechargeType\":3,\"RechargeName\":\"元宝\",\"Amount\":600,\"OrderID\":\"O1\",\"ServerID\":\"1\",", line);
+			Assert.EndsWith(keys, line.TrimEnd());
+		}
 	}
 
 	[Fact]
-	public void Pay83wanShowsTip375AndSendsNothing()
+	public void Pay83wanRefusesTheServersOrderWithTip375()
 	{
 		StartWith("Sdk83wan");
-		SDK sdk = GameObject.Find("SDK").GetComponent<SDK>();
-		string log = World.Capture(() =>
+		using (TestServer server = new TestServer())
 		{
-			Assert.Null(sdk.FillPayParam(new ResponseRechargeOrderResp()));
-			sdk.OpenPay(null, null);
-		});
-		Assert.Contains(GameObject.Find("Camera").GetComponentsInChildren<UILabel>(), l => l.text == "暂未开放充值");
-		Assert.DoesNotContain("[Android]", log);
+			RechargeManager.instance.RechargeRmb(600);
+			server.Sent();
+			string log = World.Capture(() => server.Reply(Order(PAY)));
+			Assert.Contains(GameObject.Find("Camera").GetComponentsInChildren<UILabel>(), l => l.text == "暂未开放充值");
+			Assert.DoesNotContain("OpenPay", log);
+		}
 	}
 
 	[Theory]
