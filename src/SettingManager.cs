@@ -1,8 +1,9 @@
+using System;
 using NetProtocol;
 using UnityEngine;
 
 /// <summary>
-/// The player's own settings: the last account and server, the auto-potion choices, and the loading
+/// The player's own settings: the last account and server, the auto-potion choices (金创药 and 回气丹 of the goods table), and the loading
 /// bar's value.
 /// </summary>
 public class SettingManager : ManagerTemplate<SettingManager>
@@ -11,10 +12,10 @@ public class SettingManager : ManagerTemplate<SettingManager>
 	{
 		public int IsHPProtected = 1;
 		public float LimitHPValue = 0.3f;
-		public int HPItemID;
+		public int HPItemID = 201001;
 		public int IsMPProtected = 1;
 		public float LimitMPValue = 0.3f;
-		public int MPItemID;
+		public int MPItemID = 202001;
 	}
 
 	public class AccountData
@@ -28,10 +29,12 @@ public class SettingManager : ManagerTemplate<SettingManager>
 	public AccountData accountData = new AccountData();
 
 	/// <summary>
-	/// Reads back the account saved by the last sign-in.
+	/// Reads back the account saved by the last sign-in, and the server of config.ini.
 	/// </summary>
 	public void Load()
 	{
 		accountData.LocalAccount = PlayerPrefs.GetString("LocalAccount", string.Empty);
+		accountData.lastServerInfo.server_id = Convert.ToInt32(ConfigManager.instance.GetValue("Server", "ID"));
+		accountData.lastServerInfo.server_name = ConfigManager.instance.GetValue("Server", "Name");
 	}
 }

@@ -131,6 +131,7 @@ public class WeekTakePanel : Panel
 			bool nIsShow = ManagerTemplate<PlayerManager>.instance.isOpenUI(mUIId[i]);
 			nToggleBT[i].gameObject.SetActive(nIsShow);
 		}
+		UpdateTianData();
 	}
 	public void IsCanOpen()
 	{

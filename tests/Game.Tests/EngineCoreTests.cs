@@ -58,6 +58,11 @@ public class EngineCoreTests
 			Assert.Null(got);
 		}
 		server.Stop();
+
+		// Once the server has closed the link, a send is dropped rather than written.
+		for (int i = 0; i < 100 && SocketManager.instance.IsConnected; i++)
+			System.Threading.Thread.Sleep(5);
+		Assert.Contains("message 10001 dropped", World.Capture(() => ProtocolManager.instance.SendMessage(MsgId.ACCOUNT_LOGIN, new AccountLoginReq())));
 	}
 
 	private object[] received;

@@ -252,7 +252,7 @@ public class MailPkTeamRoleTests
 			string sent = got.Result.Request.RawUrl;
 			Assert.StartsWith("/leavemessage?time=", sent);
 			Assert.Contains("&title=%E5%BB%BA%E8%AE%AE&content=%E5%A5%BD%E7%8E%A9%20%26%20%E5%A5%BD&nick_name=%E6%9D%8E%E9%80%8D%E9%81%A5"
-				+ "&player_id=1001&sid=0&platform=SdkOppo&acc_name=", sent);
+				+ "&player_id=1001&sid=1&platform=SdkOppo&acc_name=", sent);
 			Assert.EndsWith("&qq=&phone=13800001111", sent);
 			Assert.Equal(("感谢您的反馈，我们会及时查看，祝您游戏愉快！", "", "", false), (Tips().Last(), form.nTitle.value, form.nContent.value,
 				UIManager.instance.isPanelShow(FEEDBACK)));

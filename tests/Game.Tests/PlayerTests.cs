@@ -91,8 +91,6 @@ public class PlayerTests
 	{
 		LoadingWatcher loading = new LoadingWatcher();
 		Facade.Instance.RegisterMediator(loading);
-		ServerInfo serverInfo = new ServerInfo();
-		serverInfo.server_name = "一区";
 		try
 		{
 			using (TestServer server = EnterTown())
@@ -109,7 +107,6 @@ public class PlayerTests
 			}
 
 			World.StartEngine();
-			SettingManager.instance.accountData.lastServerInfo = serverInfo;
 			loading.values.Clear();
 			using (TestServer server = new TestServer())
 			{
@@ -121,7 +118,7 @@ public class PlayerTests
 				Assert.False(Scene.Instance is TownScene);
 
 				server.Reply("13001 0 PlayerResponsePlayerInfoResp {\"info\":" + ME + "}");
-				Assert.Same(serverInfo, PlayerManager.instance.playerServerInfo);
+				Assert.Equal((1, "一区"), (PlayerManager.instance.playerServerInfo.server_id, PlayerManager.instance.playerServerInfo.server_name));
 			}
 		}
 		finally
@@ -422,7 +419,6 @@ public class PlayerTests
 	{
 		using (TestServer server = EnterTown())
 		{
-			SettingManager.instance.autoAtkData.HPItemID = HP_POTION;
 			server.Reply("15001 0 GoodsBackpackListResp {\"goods\":[{\"id\":77,\"goods_id\":" + HP_POTION + ",\"total\":5}]}");
 			server.Reply(Hp(250));
 			Assert.Equal(new[] { "15003 GoodsUseReq {\"id\":77,\"num\":1}" }, server.Sent());
@@ -443,7 +439,6 @@ public class PlayerTests
 	{
 		using (TestServer server = EnterTown())
 		{
-			SettingManager.instance.autoAtkData.HPItemID = HP_POTION;
 			List<object[]> required = Listen(ItemManager.instance, "BACKPACK_REQUIRE_ITEM");
 			server.Reply(Hp(250));
 			Assert.Equal(HP_POTION, Assert.Single(required)[0]);
@@ -462,8 +457,6 @@ public class PlayerTests
 		using (TestServer server = EnterTown())
 		{
 			SettingManager.AutoAtkData settings = SettingManager.instance.autoAtkData;
-			settings.HPItemID = HP_POTION;
-			settings.MPItemID = MP_POTION;
 			server.Reply("15001 0 GoodsBackpackListResp {\"goods\":[{\"id\":77,\"goods_id\":" + HP_POTION + ",\"total\":5},{\"id\":78,\"goods_id\":" + MP_POTION + ",\"total\":5}]}");
 			server.Reply(Hp(310));
 			Assert.Empty(server.Sent());

@@ -98,6 +98,23 @@ public class RewardTests
 	}
 
 	[Fact]
+	public void EachOpeningShowsTheSignInStateTheGameHolds()
+	{
+		using (TestServer server = EnterTown(30))
+		{
+			server.Reply(SignInfo(new[] { today }));
+			Click(GameObject.Find("Camera/TownMainPanel").transform, "btnSign");
+			WeekTakePanel panel = (WeekTakePanel)UIManager.instance.getPanel(SIGN);
+			Assert.Equal((7, "已领取"), (Cells(panel).Count, panel.nLabQianDao.text));
+
+			panel.ClosePlane();
+			server.Reply(SignInfo(new int[0]));
+			Click(GameObject.Find("Camera/TownMainPanel").transform, "btnSign");
+			Assert.Equal("签到领取", panel.nLabQianDao.text);
+		}
+	}
+
+	[Fact]
 	public void MakeUpButtonsOnlyOnDaysTheAccountExisted()
 	{
 		using (TestServer server = EnterTown(1))

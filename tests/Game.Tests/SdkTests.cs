@@ -404,7 +404,7 @@ public class SdkTests
 		me.career = career;
 		SDKWeme weme = new GameObject("SDKWeme").AddComponent<SDKWeme>();
 		string log = World.Capture(() => weme.LoginWeme());
-		Assert.Contains("[Android] com.xpoject.SDKWeme.LoginWeme({\"user_id\":\"42\",\"sex\":\"1\",\"head_url\":\"\",\"nick_name\":\"张三\",\"level\":\"10\",\"guild_name\":\"一会\",\"career\":\"" + careerName + "\"", log);
+		Assert.Contains("[Android] com.xpoject.SDKWeme.LoginWeme({\"user_id\":\"42\",\"sex\":\"1\",\"head_url\":\"\",\"nick_name\":\"张三\",\"level\":\"10\",\"guild_name\":\"一会\",\"career\":\"" + careerName + "\",\"server\":\"一区\"}", log);
 
 		me.nick_name = "李四";
 		Assert.DoesNotContain("[Android]", World.Capture(() => weme.UpdateInfo()));

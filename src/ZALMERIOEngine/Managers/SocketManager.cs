@@ -47,7 +47,13 @@ namespace ZALMERIOEngine.Managers
 			writer.NewLine = "\n";
 			writer.AutoFlush = true;
 			StreamReader reader = new StreamReader(stream, Encoding.UTF8);
-			Thread thread = new Thread(() => ReadLines(reader));
+			TcpClient link = client;
+			Thread thread = new Thread(() =>
+			{
+				ReadLines(reader);
+				// The server closed the link: it is marked closed, so sends are dropped.
+				link.Close();
+			});
 			thread.IsBackground = true;
 			thread.Start();
 			return true;
