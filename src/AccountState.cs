@@ -1,7 +1,6 @@
 using System;
 using NetProtocol;
 using PureMVC.Patterns;
-using UnityEngine;
 using ZALMERIOEngine.Managers;
 
 /// <summary>
@@ -28,7 +27,6 @@ public class AccountState : State
 		req.password = loginInfo.passWord;
 		req.agent_id = string.IsNullOrEmpty(loginInfo.agentID) ? ConfigManager.instance.GetValue("Agent", "AgentID") : loginInfo.agentID;
 		SettingManager.instance.accountData.LocalAccount = loginInfo.userName;
-		PlayerPrefs.SetString("LocalAccount", loginInfo.userName);
 		ProtocolManager.instance.SendMessage(MsgId.ACCOUNT_LOGIN, req);
 	}
 
@@ -54,6 +52,6 @@ public class AccountState : State
 		loadingData.loadingValue = value;
 		loadingData.desc = desc;
 		loadingData.isShowDesc = true;
-		Facade.Instance.SendNotification("LOADING_UPDATE_LOAD_STATIC", loadingData);
+		Facade.Instance.SendNotification(LoadingNotes.LOADING_UPDATE_LOAD_STATIC, loadingData);
 	}
 }

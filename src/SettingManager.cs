@@ -1,10 +1,9 @@
 using System;
 using NetProtocol;
-using UnityEngine;
 
 /// <summary>
-/// The player's own settings: the last account and server, the auto-potion choices (金创药 and 回气丹 of the goods table), and the loading
-/// bar's value.
+/// The player's own settings: the last account and server, the auto-potion choices (金创药 and 回气丹
+/// of the goods table), and the loading bar's value.
 /// </summary>
 public class SettingManager : ManagerTemplate<SettingManager>
 {
@@ -29,11 +28,10 @@ public class SettingManager : ManagerTemplate<SettingManager>
 	public AccountData accountData = new AccountData();
 
 	/// <summary>
-	/// Reads back the account saved by the last sign-in, and the server of config.ini.
+	/// Reads the server of config.ini.
 	/// </summary>
 	public void Load()
 	{
-		accountData.LocalAccount = PlayerPrefs.GetString("LocalAccount", string.Empty);
 		accountData.lastServerInfo.server_id = Convert.ToInt32(ConfigManager.instance.GetValue("Server", "ID"));
 		accountData.lastServerInfo.server_name = ConfigManager.instance.GetValue("Server", "Name");
 	}

@@ -135,7 +135,6 @@ public class SdkTests
 		{
 			Facade.Instance.RemoveMediator(loading.MediatorName);
 			Assert.Equal("u1", SettingManager.instance.accountData.LocalAccount);
-			Assert.Equal("u1", PlayerPrefs.GetString("LocalAccount"));
 			List<LoadingData> steps = loading.seen.Select(n => (LoadingData)n.Body).ToList();
 			Assert.Contains(steps, d => d.loadingValue == 0.3f && d.desc == "登录平台成功" && d.isShowDesc);
 			Assert.Contains(steps, d => d.loadingValue == 0.5f && d.desc == "登录服务器成功" && d.isShowDesc);
