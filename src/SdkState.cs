@@ -1,7 +1,8 @@
 /// <summary>
-/// Waits for the platform SDK's sign-in, in the sign-in scene; SDK.LoginComplete moves on to AccountState. On its first
-/// frame it sets the SDK up and asks for the sign-in. "SDK_INIT_EX" with true tells it the SDK is
-/// already set up, as it is after a switch of account; "Relogin" and "SwitchAccount" ask again.
+/// Waits for the platform SDK's sign-in, in the sign-in scene; SDK.LoginComplete moves on to
+/// AccountState. On its first frame it sets the SDK up and asks for the sign-in. "SDK_INIT_EX" with
+/// true tells it the SDK is already set up, as it is after a switch of account; "Relogin" and
+/// "SwitchAccount" ask again.
 /// </summary>
 public class SdkState : State
 {
