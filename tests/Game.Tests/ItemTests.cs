@@ -10,6 +10,7 @@ using NetProtocol;
 using UnityEngine;
 using Xunit;
 using ZALMERIOEngine.Managers;
+using static World;
 
 public class ItemTests
 {
@@ -75,15 +76,6 @@ public class ItemTests
 		png[16] = (byte)(width >> 24); png[17] = (byte)(width >> 16); png[18] = (byte)(width >> 8); png[19] = (byte)width;
 		png[20] = (byte)(height >> 24); png[21] = (byte)(height >> 16); png[22] = (byte)(height >> 8); png[23] = (byte)height;
 		return png;
-	}
-
-	private static void RunUntil(Func<bool> done)
-	{
-		for (int i = 0; i < 400 && !done(); i++)
-		{
-			Thread.Sleep(5);
-			PlayerLoop.RunFrame();
-		}
 	}
 
 	private static void DeleteCache(string fileName)

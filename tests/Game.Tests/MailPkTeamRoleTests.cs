@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using System.Threading.Tasks;
 using NetProtocol;
 using PureMVC.Patterns;
@@ -19,17 +18,6 @@ public class MailPkTeamRoleTests
 		+ "\"outlook_property\":[{\"property_id\":46,\"cfg_id\":101002},{\"property_id\":50,\"cfg_id\":1}]}";
 	private const string ROLE = "UI/Prefab/BackPack/RoleComPanel";
 	private const string FEEDBACK = "UI/Prefab/LeaveMessage/LeaveMessagePanel";
-
-
-	private static void RunUntil(Func<bool> done, int frames = 500)
-	{
-		for (int i = 0; i < frames && !done(); i++)
-		{
-			Thread.Sleep(2);
-			PlayerLoop.RunFrame();
-		}
-	}
-
 
 	[Fact]
 	public void MailButtonTogglesThePanelAndEachCommandSendsItsRequest()

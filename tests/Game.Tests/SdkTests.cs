@@ -102,18 +102,10 @@ public class SdkTests
 		StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true };
 		Assert.Equal("10001 AccountLoginReq {\"user_name\":\"u1\",\"login_key\":\"S1\",\"password\":\"U1\",\"agent_id\":\"1\"}", reader.ReadLine());
 		writer.Write("10001 0 AccountLoginResp {}\n");
-		for (int i = 0; i < 200 && !StateMachine.Instance.IsCurrentState<GameState>(); i++)
-		{
-			System.Threading.Thread.Sleep(5);
-			PlayerLoop.RunFrame();
-		}
+		World.RunUntil(() => StateMachine.Instance.IsCurrentState<GameState>());
 		Assert.Equal("13001 null null", reader.ReadLine());
 		writer.Write("13001 0 PlayerResponsePlayerInfoResp {\"info\":{\"id\":1001,\"nick_name\":\"李逍遥\",\"lv\":30}}\n");
-		for (int i = 0; i < 400 && GameObject.Find("LoadingPanel") != null; i++)
-		{
-			System.Threading.Thread.Sleep(1);
-			PlayerLoop.RunFrame();
-		}
+		World.RunUntil(() => GameObject.Find("LoadingPanel") == null);
 		return client;
 	}
 

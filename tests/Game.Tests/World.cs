@@ -63,6 +63,18 @@ public static class World
 		return server;
 	}
 
+	/// <summary>
+	/// Runs frames, a few milliseconds apart, until done or the frames run out.
+	/// </summary>
+	public static void RunUntil(Func<bool> done, int frames = 500)
+	{
+		for (int i = 0; i < frames && !done(); i++)
+		{
+			Thread.Sleep(5);
+			PlayerLoop.RunFrame();
+		}
+	}
+
 	public static void Click(GameObject go)
 	{
 		go.SendMessage("OnClick");
