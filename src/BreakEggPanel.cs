@@ -149,7 +149,8 @@ public class BreakEggPanel : Panel
                     costNum.text = item.num.ToString();
                     costIcon.gameObject.SetActive(false);
                     costNum.gameObject.SetActive(false);
-                    break;
+                    if (temp >= 0)
+                        break;
                 }
             }
         }

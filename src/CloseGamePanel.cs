@@ -135,7 +135,7 @@ public class CloseGamePanel:Panel
 					if( itemCfg == null )
 						continue;
 					// Same class and gender filter as the login reward popup.
-					if(itemCfg.career == PlayerManager.me.career  && (itemCfg.sex == PlayerManager.me.sex || itemCfg.sex == 0) || itemCfg.career == 0)
+					if((itemCfg.career == PlayerManager.me.career || itemCfg.career == 0) && (itemCfg.sex == PlayerManager.me.sex || itemCfg.sex == 0))
 					{
 						InvGameItem p22 =new InvGameItem(temp.goodsId,0,(short)temp.number);
 						GiftList.Add(p22);
@@ -151,13 +151,12 @@ public class CloseGamePanel:Panel
 	
 	private void _fillRewardListData(List<InvGameItem> itemlist)
 	{
-		// With no items the slots keep whatever they showed before.
-		if(itemlist !=null && rewardslotlist != null && itemlist.Count >0 )
+		if(itemlist !=null && rewardslotlist != null)
 		{
 			JZLog.Log("######rewardslotlist.Count"+rewardslotlist.Count,string.Empty);
-			// At most six items are shown; the rest are dropped.
-			for(int i=0;i<itemlist.Count && i<rewardslotlist.Count;i++ )
-			rewardslotlist[i].UpdateCommonItemSlot(itemlist[i],true);
+			// At most six items are shown; the rest are dropped, and slots past the items are emptied.
+			for(int i=0;i<rewardslotlist.Count;i++ )
+			rewardslotlist[i].UpdateCommonItemSlot(i<itemlist.Count ? itemlist[i] : null,true);
 		}
 		
 	}

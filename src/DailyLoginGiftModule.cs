@@ -10,13 +10,13 @@ public class DailyLoginGiftModule : BaseModule
 	}
 	
 	/// <summary>
-	/// Proxy is registered before the mediator because the mediator constructor already sends a
-	/// notification.
+	/// Proxy and command are registered before the mediator because the mediator constructor
+	/// already sends a notification.
 	/// </summary>
 	protected override void _Start(){
 		facade.RegisterProxy(new DailyLoginGiftProxy());
-		facade.RegisterMediator(new DailyLoginGiftMediator(_data));
 		facade.RegisterCommand(DailyLoginGiftCommand.NAME, typeof(DailyLoginGiftCommand));
+		facade.RegisterMediator(new DailyLoginGiftMediator(_data));
 		
 	}
 	

@@ -149,9 +149,22 @@ class NewAccumulativeActivityView : NewActivityChild
                 item = itemDic[i];
             }
 
+            item.gameObject.SetActive(true);
             item.activityType = (byte)resp.type;
             item.activity_id = resp.activity_id;
             item.updateInfo(reward, preeGoods);
+        }
+        for (int i = sortRewards.Count; i < itemDic.Count; ++i)
+            itemDic[i].gameObject.SetActive(false);
+
+        // Holes of rewards this activity does not list are removed.
+        foreach (int id in new List<int>(holeDic.Keys))
+        {
+            if (Array.FindIndex(rewards, e => e.id == id) < 0)
+            {
+                Destroy(holeDic[id].gameObject);
+                holeDic.Remove(id);
+            }
         }
 
         for (int i = 0; i < rewards.Length; ++i)

@@ -56,7 +56,7 @@ public class OneDayLoginGift : MonoBehaviour {
 			if( itemCfg == null )
 				continue;
 			// Same career and sex filter as the other reward lists; skipped items leave no gap.
-			if(itemCfg.career == PlayerManager.me.career  && (itemCfg.sex == PlayerManager.me.sex || itemCfg.sex == 0) || itemCfg.career == 0)
+			if((itemCfg.career == PlayerManager.me.career || itemCfg.career == 0) && (itemCfg.sex == PlayerManager.me.sex || itemCfg.sex == 0))
 			{
 				Vector3 tmpPosition = Vector3.zero;
 				// Filtered items sit 135 units apart, e.g. the third shown item at x 270.

@@ -129,6 +129,7 @@ public class OnlineAwardItem : MonoBehaviour
          
             if (curOnlineCfg.time > ManagerTemplate<ActivityManager>.instance.getCurLocalOnlineTime())
             {
+                btnTakeItem.gameObject.SetActive(true);
                 btnTakeItem.isEnabled = false;
                 txtTakeButtonTitle.text = "领    取";
                 // Example: tier 1800 at 1000 online shows the remaining 800, formatted by

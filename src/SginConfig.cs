@@ -63,9 +63,8 @@ public class WeekBT : MonoBehaviour
 		if(nTData != null)
 		{
 			nItem.spriteName = nTData.icon;
+			nLab.text = nTData.goodsName;
 		}		
-		// nTData is used here even when the check above found it null.
-		nLab.text = nTData.goodsName;
 		nBt.SetActive(false);
 		nIsPick.SetActive(false);
 	}

@@ -69,6 +69,9 @@ public class SingleRewardItem : MonoBehaviour {
 				}
 			}
 		}
+		// Slots left from an earlier call with more goods are hidden.
+		for(int i = goodscfgcount;i<nRewardsGood.Count;i++)
+			nRewardsGood[i].gameObject.SetActive(false);
 		string ClorStr = "[00ff00]";
 		if(_respinfo.max<=0)
 		{

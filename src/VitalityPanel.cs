@@ -109,9 +109,9 @@ public class VitalityPanel : Panel
 			
 			NetProtocol.PlayerLivenessRewardInfo nInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewarInfo(i + 1);
 			Config.LivenessRewardData nData = null;
-			// nInfo is dereferenced without a null check here, unlike in GetReward. nData stays
-			// null, so setInfo gets only the server state.
-			if(nInfo.status == 1)
+			// nInfo is null for a box the server sent no state for yet. nData stays null, so
+			// setInfo gets only the server state.
+			if(nInfo != null && nInfo.status == 1)
 			{
 				nRewardBt.isEnabled = true;
 			}

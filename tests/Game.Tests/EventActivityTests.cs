@@ -89,6 +89,18 @@ public class EventActivityTests
 			server.Reply(Bag(0));
 			Assert.True(egg.btn1.isEnabled && egg.btn3.isEnabled); // 20 gold of 100
 			Assert.True(egg.costCur.gameObject.activeSelf && !egg.costIcon.gameObject.activeSelf);
+			// A later listed currency serves when the first is not affordable.
+			Config.CfgBreakEgg cfg = NewActivityManager.instance.GetBreakEggCfg(1);
+			cfg.values.Insert(0, new Config.BreakEggValues { type = "bind_gold", num = 20 });
+			try
+			{
+				server.Reply(Bag(0));
+				Assert.True(egg.btn1.isEnabled);
+			}
+			finally
+			{
+				cfg.values.RemoveAt(0);
+			}
 
 			PlayerManager.me.gold = 19;
 			server.Reply(Bag(0));
@@ -154,6 +166,11 @@ public class EventActivityTests
 			server.Reply(Cumulative(350, (1, 2), (2, 2)));
 			Assert.Equal(new[] { "累计充值600元", "累计充值100元", "累计充值300元" }, Labels(view, "descLab"));
 			Assert.Single(Buttons(view, "getRewardBtn"));
+
+			// Another activity with fewer rewards: its rows and milestones alone.
+			server.Reply(Cumulative(350, (4, 1)).Replace("\"activity_id\":1", "\"activity_id\":2"));
+			Assert.Equal(new[] { "累计消费500元宝", "累计消费1000元宝" }, Labels(view, "descLab"));
+			Assert.Equal(new[] { "500", "1000" }, view.Find("holeList").GetComponentsInChildren<NewActivityRechargeHole>().Select(h => h.txtValue.text));
 		}
 	}
 

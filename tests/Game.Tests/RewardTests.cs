@@ -98,6 +98,25 @@ public class RewardTests
 	}
 
 	[Fact]
+	public void WeekStripFillsWhenADaysGoodsAreNotInTheGoodsTable()
+	{
+		using (TestServer server = EnterTown(30))
+		{
+			Config.SignTemplate tuesday = RewardManager.instance.getTemplate(1, 2);
+			tuesday.item[0].type = 999999;
+			try
+			{
+				List<WeekBT> cells = Cells(OpenSign(server, SignInfo(new[] { today })));
+				Assert.Equal(new[] { "星期一", "星期二", "星期三", "星期四", "星期五", "星期六", "星期天" }, cells.Select(c => c.nDays.text));
+			}
+			finally
+			{
+				tuesday.item[0].type = 202001;
+			}
+		}
+	}
+
+	[Fact]
 	public void EachOpeningShowsTheSignInStateTheGameHolds()
 	{
 		using (TestServer server = EnterTown(30))

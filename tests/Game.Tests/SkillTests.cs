@@ -210,6 +210,9 @@ public class SkillTests : IDisposable
 		Assert.Equal(("220", false), (string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0)), vitality.nRewardBt.isEnabled));
 		vitality.GetReward();
 		Assert.Equal(("未达到领取条件", 0), (Tips().Last(), server.Sent().Count));
+		// Boxes the server sent no state for yet show neither mark.
+		server.Reply(LIVENESS + "[{\"status\":1}]}");
+		Assert.Equal(("100", true), (string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0)), vitality.nRewardBt.isEnabled));
 		Click(vitality.transform.Find("btnClose"));
 		Assert.False(UIManager.instance.isPanelShow(VITALITY));
 	}
