@@ -80,9 +80,9 @@ public class SkillUpLVPage : MonoBehaviour
 
     void OnClickbtnUpLV(GameObject go)
     {
-        bool canup = false;
-        // A request is sent only if at least one unit has a cost count above zero; otherwise tip
-        // 310 is shown.
+        bool canup = this.costitemlist.Count > 0;
+        // A request is sent only if equipment was added or at least one unit has a cost count above
+        // zero; otherwise tip 310 is shown.
         uplvUnitList.ForEach(e =>
         {
             if (e.costnum > 0)
@@ -135,6 +135,14 @@ public class SkillUpLVPage : MonoBehaviour
                         gidnumlist.Add(gidnum);
                     }
                 }
+            });
+            // Each added equipment goes whole, as its exp was counted once.
+            this.costitemlist.ForEach(e =>
+            {
+                GidNum gidnum = new GidNum();
+                gidnum.gid = e.miteminfo.id;
+                gidnum.num = 1;
+                gidnumlist.Add(gidnum);
             });
             UplvSkillReq Makeskillbook = new UplvSkillReq();
             Makeskillbook.skill_id = mSkill.mskillinfo.skill_id;
@@ -217,7 +225,7 @@ public class SkillUpLVPage : MonoBehaviour
     /// <param name="item"></param>
     public void UpdateCostItem(InvGameItem item)
     {
-        // Once the planned exp reaches the cap, the increment just made is undone through
+        // Once the planned exp goes past the cap, the increment just made is undone through
         // MinerCost instead of redrawing the bar.
         if (isCostItemOver())
         {
@@ -337,11 +345,11 @@ public class SkillUpLVPage : MonoBehaviour
             expectedEXP += e.costitem.itemcfg.exp * e.costnum;
         });
         // Same projection as isCostItemCanbeAdd, but counts unit quantities instead of the item
-        // list.
+        // list, and only a plan past level 10 is over.
         expectedEXP += mSkill.mskillinfo.skill_exp;//原有经验
         FinalEXP finalEXP = FinalEXPValue(mSkill, expectedEXP);
         float value = finalEXP.result;
-        if (value < 10f)
+        if (value <= 10f)
         {
             result = false;
         }
@@ -477,9 +485,9 @@ public class SkillUpLVPage : MonoBehaviour
             }
         }
 
-        // Unlike UpdateExpBar, this ignores the player level requirement and only checks that
-        // items were added.
-        if (this.costitemlist.Count > 0)
+        // Like UpdateExpBar, requires both added items and the player level needed for the next
+        // skill level.
+        if (this.costitemlist.Count > 0 && PlayerManager.me.lv >= mSkill.nextrequireLV)
         {
             btnUpLV.isEnabled = true;
         }

@@ -118,7 +118,7 @@ public class SkillTests : IDisposable
 	[Fact]
 	public void LevelUpPagePreviewsTheMaterialsAndSendsTheChosenStacks()
 	{
-		SkillPanel panel = Open(30, Skill(2001, 1, 3, 20), Bag(77, 230001, 1, 0, 78, 230001, 3, 1));
+		SkillPanel panel = Open(30, Skill(2001, 1, 3, 20), Bag(77, 230001, 1, 0, 78, 230001, 3, 1, 80, 101001, 1, 0));
 		SkillUpLVPage page = panel.upLvPage;
 		SkillUpLVUnit books = page.uplvUnitList[0];
 		UISkillSlot slot = panel.skillStorage.GetComponentInChildren<UISkillSlot>();
@@ -137,6 +137,10 @@ public class SkillTests : IDisposable
 		Assert.Equal(new[] { "16003 UplvSkillReq {\"skill_id\":2001,\"equip_ids\":[{\"gid\":78,\"num\":2}]}" }, server.Sent());
 		Click(page.btnUpLV);
 		Assert.Equal(("请先选择升级材料", 0), (Tips().Last(), server.Sent().Count));
+		// equipment materials (nothing in src adds them yet)
+		page.AddCostEquip(ItemManager.instance.BackpackList.Find(i => i.miteminfo.id == 80));
+		Click(page.btnUpLV);
+		Assert.Equal(new[] { "16003 UplvSkillReq {\"skill_id\":2001,\"equip_ids\":[{\"gid\":80,\"num\":1}]}" }, server.Sent());
 
 		Probe probe = new Probe();
 		Facade.Instance.RegisterMediator(probe);
@@ -146,14 +150,14 @@ public class SkillTests : IDisposable
 	}
 
 	[Fact]
-	public void MaterialsReachingLevel10AreUndone()
+	public void MaterialsPastLevel10AreUndone()
 	{
 		SkillPanel panel = Open(30, Skill(2001, 1, 9), Bag(77, 230001, 5, 0, 79, 230002, 1, 0));
 		List<SkillUpLVUnit> units = panel.upLvPage.uplvUnitList;
 		for (int i = 0; i < 5; i++)
 			Click(units[0].btnAdd);
 		Click(units[1].btnAdd);
-		Assert.Equal(("4/5", "0/1", "400/500"), (units[0].txtNum.text, units[1].txtNum.text, panel.skillStorage.GetComponentInChildren<UISkillSlot>().txtExp.text));
+		Assert.Equal(("5/5", "0/1", "500/500"), (units[0].txtNum.text, units[1].txtNum.text, panel.skillStorage.GetComponentInChildren<UISkillSlot>().txtExp.text));
 	}
 
 	[Fact]
