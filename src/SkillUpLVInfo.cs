@@ -92,6 +92,8 @@ public class SkillUpLVInfo : MonoBehaviour {
             UpLvButton.isEnabled = false;
             return;
         }
+        UpLvButton.defaultColor = Color.white;
+        UpLvButton.isEnabled = true;
         if (InfoEffect != null)
             InfoEffect.text = selectSkill.skillcfg.desc;
         if (InfoEffectNext != null)
@@ -105,17 +107,17 @@ public class SkillUpLVInfo : MonoBehaviour {
         }
         if (InfoCDNext != null)
         {
-            // cdTime is in milliseconds; integer division truncates, for example 2500 becomes 2
-            // seconds.
-            int cooldown = upSkillcfg.cdTime / 1000;
+            // cdTime is in milliseconds, for example 2500 shows as 2.5 seconds.
+            float cooldown = upSkillcfg.cdTime / 1000f;
             InfoCDNext.text = "冷却时间:" + cooldown.ToString() + "秒";
         }
         if (InfoCostNext != null)
         {
-            // Each cost overwrites the label, so only the last entry in useCost is displayed.
+            // Each cost in useCost is shown, one after another.
+            InfoCostNext.text = string.Empty;
             foreach (UseCond cost in upSkillcfg.useCost)
             {
-                InfoCostNext.text = cost.playerAttr + "消耗:" + cost.value;
+                InfoCostNext.text += (InfoCostNext.text.Length > 0 ? " " : string.Empty) + cost.playerAttr + "消耗:" + cost.value;
             }
         }
         if (InfoExp != null)

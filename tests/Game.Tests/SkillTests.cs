@@ -166,7 +166,7 @@ public class SkillTests : IDisposable
 		SkillPanel panel = Open(30, Skill(2001, 1, 3, 20), Bag());
 		SkillUpLVInfo info = panel.GetComponentInChildren<SkillUpLVInfo>();
 		UILabel[] labels = { info.InfoEffect, info.InfoEffectNext, info.InfoRequireLV, info.InfoCDNext, info.InfoCostNext, info.InfoExp };
-		Assert.Equal(new[] { "对前方敌人造成130%的伤害", "对前方敌人造成140%的伤害", "所需等级12", "冷却时间:2秒", "mp消耗:14", "20" }, labels.Select(l => l.text));
+		Assert.Equal(new[] { "对前方敌人造成130%的伤害", "对前方敌人造成140%的伤害", "所需等级12", "冷却时间:2.5秒", "mp消耗:14", "20" }, labels.Select(l => l.text));
 		Click(info.UpLvButton);
 		Assert.True(info.meterialStorage.gameObject.activeSelf);
 		Click(info.closeStorageButton);
@@ -175,6 +175,8 @@ public class SkillTests : IDisposable
 		server.Reply(Skill(2001, 1, 10));
 		Assert.Equal(new[] { "对前方敌人造成200%的伤害", "已满级", "", "", "", "" }, labels.Select(l => l.text));
 		Assert.False(info.UpLvButton.isEnabled);
+		server.Reply(Skill(2001, 1, 3, 20));
+		Assert.Equal((true, Color.white), (info.UpLvButton.isEnabled, info.UpLvButton.defaultColor));
 	}
 
 	[Fact]
