@@ -176,9 +176,9 @@ public class CraftPageStrengthen : UIViewBase
     {
         if (this.isMeterialFulfill)
         {
-            // A balance equal to the cost counts as not enough. The cost label uses the same <=
-            // rule when it colours the cost red.
-            if (PlayerManager.me.bind_coin <= this.basecost)
+            // A balance equal to the cost is enough. The cost label uses the same rule when it
+            // colours the cost red.
+            if (PlayerManager.me.bind_coin < this.basecost)
             {
                 string oT = OTManager.instance.GetOT("bind_coin_origin", new string[0]);
                 TipsManager.ShowTip(216, new string[]
@@ -526,7 +526,7 @@ public class CraftPageStrengthen : UIViewBase
             int num2 = (int)Math.Ceiling((double)num);
             this.basecost = num2;
             string costText = SimpleCalculator.FormatNum_Tenthousand(num2);
-            if (PlayerManager.me.bind_coin <= this.basecost)
+            if (PlayerManager.me.bind_coin < this.basecost)
             {
                 this.txtBaseCost.text = "[ff0000]" + costText;
             }

@@ -24,7 +24,9 @@ public class CraftPlace : MonoBehaviour {
 	public UIButton btnCraftPlace;
 
 	void Start () {
-		icon.spriteName = string.Empty;
+		if(icon != null) {
+			icon.spriteName = string.Empty;
+		}
 		ani = AniICON.GetComponent<UISprite>();
 		ani.spriteName = string.Empty;
 	}

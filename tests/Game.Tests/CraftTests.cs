@@ -104,7 +104,7 @@ public class CraftTests
 			Func<int, int, string> refusal = (lv, remain) => { Sword(server, lv, remain); Click(Page.btnStrengthen); return Tips().Last(); };
 			Assert.Equal("强化石不足", refusal(1, 3));
 			Bag(server, Goods(81, 240001, 6));
-			PlayerManager.me.bind_coin = 6000;
+			PlayerManager.me.bind_coin = 5999;
 			Assert.Equal("绑定铜钱不足", refusal(1, 3));
 			PlayerManager.me.bind_coin = 20000;
 			Assert.Equal("该物品已达最大强化等级！(物品等级越高，强化等级会相应提升)", refusal(10, 3));
