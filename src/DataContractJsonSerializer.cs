@@ -412,9 +412,8 @@ public class RoleEquipView : MonoBehaviour
             }
          }
        // When nothing set a body, the body falls back to the default clothes for this career and
-       // sex. This check uses activeInHierarchy, so it also takes the fallback when the view's
-       // parent is inactive.
-       if (body.gameObject.activeInHierarchy == false)
+       // sex.
+       if (body.gameObject.activeSelf == false)
        {
            body.gameObject.SetActive(true);
 		   BodyAssetLoader.SetAsset(ManagerTemplate<ItemManager>.instance.getNewerClothesID(career,sex));

@@ -194,6 +194,8 @@ public class MailPkTeamRoleTests
 
 			Click("Camera/TownMainPanel/btnRole");
 			Assert.False(UIManager.instance.isPanelShow(ROLE));
+			role.roleEquip.UpdateRoleView(new[] { new OutlookPopertyList { property_id = 47, cfg_id = 102003 } }, 100, 1);
+			Assert.Equal("Body_200", role.roleEquip.body.GetComponent<TextureAssetLoader>().assetID);
 		}
 	}
 
