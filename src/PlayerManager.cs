@@ -431,6 +431,11 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
                 mReqPlayerid = 0;
             }
         }
+        else
+        {
+            // An error answers the pending lookup, so the same player can be asked for again.
+            mReqPlayerid = 0;
+        }
     }
     private void _OnFixPlayerPos(params object[] args)
     {
