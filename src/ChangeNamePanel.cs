@@ -133,5 +133,7 @@ public class ChangeNamePanel:Panel
     {
         NetProtocol.RandomNameResp res = args[1] as NetProtocol.RandomNameResp;
         mNameInput.value = res.name;
+        // Removed after every reply, so repeated clicks do not pile up listeners.
+        ProtocolManager.instance.RemoveProtocolListent(MSGID_RANDOM_NAME, OnGetRandomNameComp);
     }
 }
