@@ -25,6 +25,8 @@ public class LoadingView : Panel
 	
 	private bool isComplete;
 	
+	private Coroutine hintCoroutine;
+	
 	/// <summary>
 	/// Static close flag; true means the next _Init or OnDisable resets the bar to 0 with target
 	/// 0.2.
@@ -215,9 +217,13 @@ public class LoadingView : Panel
 			if(isFirst){
 				txtLoadingHint.text="[00ff00]"+LoadingHint.GetRamdomText();
 				// Coroutines cannot start on an inactive object, so the hint rotation is skipped
-				// then.
+				// then. A rotation already running is stopped first, so only one changes the text.
 				if(gameObject.activeInHierarchy)
-					StartCoroutine(ChangeText());
+				{
+					if(hintCoroutine!=null)
+						StopCoroutine(hintCoroutine);
+					hintCoroutine=StartCoroutine(ChangeText());
+				}
 			}
 		}
 	

@@ -30,6 +30,11 @@ namespace UnityEngine
             return co;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in PlayerLoop.coroutines)
