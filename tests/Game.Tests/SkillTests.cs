@@ -206,19 +206,21 @@ public class SkillTests : IDisposable
 		server.Reply("31001 0 PanelOpenResp {\"panel_id_list\":[{\"id\":11,\"notice\":255}]}");
 		Click(panel.btnDailyMission);
 		VitalityPanel vitality = (VitalityPanel)UIManager.instance.getPanel(VITALITY);
+		// Each box: 1 claimable, 2 claimed, 0 neither.
+		string Boxes() => string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0));
 		IEnumerable<VitalityBT> rows = vitality.transform.Cast<Transform>().Where(t => t.name == "tempVitalityObj(Clone)").Select(t => t.GetComponent<VitalityBT>());
 		Assert.Equal(new[] { "挑战副本 活跃度+20 1/3 False", "强化装备 活跃度+10 0/2 False", "完成日常任务 活跃度+10 1/1 True" }, rows.Select(r => r.nName.text + " " + r.nPoint.text + " " + r.nProgress.text + " " + r.nDone.activeSelf));
-		Assert.Equal(("今日活跃度: 40", 0.4f, "210"), (vitality.nCurVitalityNum.text, vitality.nSlider.value, string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0))));
+		Assert.Equal(("今日活跃度: 40", 0.4f, "210"), (vitality.nCurVitalityNum.text, vitality.nSlider.value, Boxes()));
 
 		Click(vitality.nRewardBt);
 		Assert.Equal(new[] { "13406 PlayerLivenessRewardReq {\"index\":2}" }, server.Sent());
 		server.Reply(LIVENESS + "[{\"status\":2},{\"status\":2},{\"status\":0}]}");
-		Assert.Equal(("220", false), (string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0)), vitality.nRewardBt.isEnabled));
+		Assert.Equal(("220", false), (Boxes(), vitality.nRewardBt.isEnabled));
 		vitality.GetReward();
 		Assert.Equal(("未达到领取条件", 0), (Tips().Last(), server.Sent().Count));
 		// Boxes the server sent no state for yet show neither mark.
 		server.Reply(LIVENESS + "[{\"status\":1}]}");
-		Assert.Equal(("100", true), (string.Concat(vitality.nVitalityBoxBt.Select(b => b.nEffect.activeSelf ? 1 : b.nGot.activeSelf ? 2 : 0)), vitality.nRewardBt.isEnabled));
+		Assert.Equal(("100", true), (Boxes(), vitality.nRewardBt.isEnabled));
 		Click(vitality.transform.Find("btnClose"));
 		Assert.False(UIManager.instance.isPanelShow(VITALITY));
 	}
