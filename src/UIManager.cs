@@ -33,7 +33,7 @@ public class UIManager : ManagerTemplate<UIManager>
 	/// has no such screen. funcId names the function the screen belongs to (callers check it is
 	/// open); depth orders panels on a screen, which this client does not draw.
 	/// </summary>
-	public GameObject ShowUIPanel(string path, bool isMain, string param = "", int funcId = 0, CloseParam close = null, int depth = 100)
+	public GameObject ShowUIPanel(string path, bool isMain, string param = "", int funcId = 0, CloseParam close = null, int depth = PanelDepth._100)
 	{
 		GameObject go;
 		if (!panels.TryGetValue(path, out go) || go == null)
