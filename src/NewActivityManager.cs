@@ -27,7 +27,7 @@ public class NewActivityManager : ManagerTemplate<NewActivityManager>
 	public OperateActivityConfigTbl operateActivityConfigTbl;
 	public OperateActivityRewardTbl operateActivityrewardTbl;
 	/// <summary>
-	/// The server's cumulative top-up (2) and spending (1), by type.
+	/// The server's cumulative top-up (2) and spending (3), by type.
 	/// </summary>
 	public Dictionary<int, CumulativeRechargeConsumeInfo> nCumulativeRechargeConsumeInfoResp = new Dictionary<int, CumulativeRechargeConsumeInfo>();
 	public CfgGrowGiftTbl growGiftDataTbl;
