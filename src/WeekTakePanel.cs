@@ -46,7 +46,7 @@ public class WeekBT : MonoBehaviour
 		
 		parent.OnClickBuQian(mSignTemplate);
 	}
-	public void setInfo(Config.SignTemplate temp)
+	public void setInfo(Config.SignTemplate sign)
 	{
 		// Registers the click handler only once, since setInfo runs on every refresh.
 		if(!isADD)
@@ -54,12 +54,12 @@ public class WeekBT : MonoBehaviour
 			isADD =  true;
 			Pool.GetComponent<UIEventListener>(nBt.GetComponent<UIButton>()).onClick = OnClickEx;
 		}
-		this.mSignTemplate = temp;
-		if(temp == null)
+		this.mSignTemplate = sign;
+		if(sign == null)
 			return ;
-		// temp.index runs 1 to 7, Monday first. Any value outside that range throws.
-		nDays.text = nStr[temp.index-1];		
-		Config.Goodscfg nTData = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(temp.item[0].type);
+		// sign.index runs 1 to 7, Monday first. Any value outside that range throws.
+		nDays.text = nStr[sign.index-1];		
+		Config.Goodscfg nTData = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(sign.item[0].type);
 		if(nTData != null)
 		{
 			nItem.spriteName = nTData.icon;
@@ -178,7 +178,7 @@ public class WeekTakePanel : Panel
 		mSign = st;
 		// With item 213001 in the bag, the make-up request is sent straight away. Otherwise a
 		// confirmation costing 10 gold is shown first.
-		if((long)ManagerTemplate<ItemManager>.instance.SpecifyItemCount(213001) > 0)
+		if(ManagerTemplate<ItemManager>.instance.SpecifyItemCount(213001) > 0)
 		{			
 			NetProtocol.PlayerSignPastReq vPastReq = new NetProtocol.PlayerSignPastReq ();
 			vPastReq.day_of_week = (byte)mSign.index;
@@ -227,15 +227,15 @@ public class WeekTakePanel : Panel
 		if(ManagerTemplate<RewardManager>.instance.isLinQuJianPin(days) || days > ManagerTemplate<RewardManager>.instance.getQianDaoTianShu() )
 		{
 			boxCurDay.text = "累计签到" + days + "日";
-			Config.SignTemplate temp = ManagerTemplate<RewardManager>.instance.getTemplate(2,days);
-			if(temp != null)				
+			Config.SignTemplate sign = ManagerTemplate<RewardManager>.instance.getTemplate(2,days);
+			if(sign != null)				
 			{
-				Config.Goodscfg nData = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(temp.item[0].type);
+				Config.Goodscfg nData = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(sign.item[0].type);
 				if(nData != null)
 				{
 					if(mItemSlot == null)
 						mItemSlot = ManagerTemplate<UIManager>.instance.crateItemSlot(boxItem.gameObject,UIManager.ObjectType.OT_ITEM);
-					mItemSlot.UpdateSlot(temp.item[0].type,boxName,true);
+					mItemSlot.UpdateSlot(sign.item[0].type,boxName,true);
                     boxName.text = "物品: " + boxName.text;
 					boxLab.text = nData.intro.Replace("#","\n");
 				}
@@ -358,7 +358,7 @@ public class WeekTakePanel : Panel
 				}
 			}
 			else
-				if(i >= nWeek - 1 || (int)nWeek - (int)nDisTime.Days - 1  > i )
+				if(i >= nWeek - 1 || nWeek - nDisTime.Days - 1  > i )
 			{
 				nBt.setState(0,nIsSelect);
 			}
