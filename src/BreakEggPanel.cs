@@ -114,17 +114,17 @@ public class BreakEggPanel : Panel
         }
         times.text = "今日砸蛋次数 : " + (ManagerTemplate<NewActivityManager>.instance.maxTimes - usedTimes) + "/" + ManagerTemplate<NewActivityManager>.instance.maxTimes;
         // balance ends up as the shortfall plus one, so it is positive only when a listed cost is
-        // affordable. With 5 items held and a cost of 3, temp is 2 and balance is 3.
+        // affordable. With 5 items held and a cost of 3, surplus is 2 and balance is 3.
         int balance = 0;
         for (int i = 0; i < cfgBE1.goods.Count; i++)
         {
             BreakEggCostGoods item = cfgBE1.goods[i];
-            int temp = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(item.id) - item.num;
+            int surplus = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(item.id) - item.num;
             // The first goods entry is always displayed, and a later entry replaces it only if it
             // is affordable. The last affordable entry wins.
-            if (i == 0 || temp >= 0)
+            if (i == 0 || surplus >= 0)
             {
-                balance = temp + 1;
+                balance = surplus + 1;
                 Goodscfg goods = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(item.id);
                 costIcon.gameObject.SetActive(true);
                 costNum.gameObject.SetActive(true);                
@@ -140,16 +140,16 @@ public class BreakEggPanel : Panel
             for (int i = 0; i < cfgBE1.values.Count; i++)
             {
                 BreakEggValues item = cfgBE1.values[i];
-                int temp = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(item.type) - item.num;
-                if (i == 0 || temp >= 0)
+                int surplus = ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(item.type) - item.num;
+                if (i == 0 || surplus >= 0)
                 {
-                    balance = temp + 1;
+                    balance = surplus + 1;
                     costCur.SetActive(true);
                     costCur.GetObject<CurrencyOption>(true).Init(CurrencyParam.Create(item.type, item.num));
                     costNum.text = item.num.ToString();
                     costIcon.gameObject.SetActive(false);
                     costNum.gameObject.SetActive(false);
-                    if (temp >= 0)
+                    if (surplus >= 0)
                         break;
                 }
             }
