@@ -64,8 +64,8 @@ public class CloseGamePanel:Panel
 		{
 
 			loginRewardDataList.Clear();
-			PlayerLoginRewardDataInfo[] temp = response.login_reward_data;
-			if(temp!=null)
+			PlayerLoginRewardDataInfo[] dayInfos = response.login_reward_data;
+			if(dayInfos!=null)
 			{
 				// Index i walks the config table and the server array together, so the server
 				// array must have at least as many entries as the table.
@@ -74,20 +74,20 @@ public class CloseGamePanel:Panel
 					
 					// The first unclaimed day is taken as today's gift; past day 30 nothing
 					// follows, so day 30 also checks the spree branch.
-					if(temp[i].status == 0&&loginRewardDataList.Count ==0)
+					if(dayInfos[i].status == 0&&loginRewardDataList.Count ==0)
 					{
 						//当天礼包未领取
 						loginRewardDataList.Add( loginRewardTbl.data[i] );
-						if(temp[i].day!=30){
+						if(dayInfos[i].day!=30){
 							continue;
 						}
 					}
 					
 					// Stops at the first unclaimed special day; e.g. today day 3 unclaimed and
 					// spree day 7 gives two entries and shows "7".
-					if(temp[i].status==0&&temp[i].spree==1)
+					if(dayInfos[i].status==0&&dayInfos[i].spree==1)
 					{
-							txtSpecialDay.text=temp[i].day.ToString(); 
+							txtSpecialDay.text=dayInfos[i].day.ToString(); 
 							loginRewardDataList.Add( loginRewardTbl.data[i] );
 							break;
 					
@@ -129,16 +129,15 @@ public class CloseGamePanel:Panel
 
 			foreach(LoginRewardData loginReward in loginRewardDataList)
 			{
-				foreach(RewardGoods temp in loginReward.rewardGoods)
+				foreach(RewardGoods goods in loginReward.rewardGoods)
 				{
-					Goodscfg itemCfg = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(temp.goodsId);
+					Goodscfg itemCfg = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(goods.goodsId);
 					if( itemCfg == null )
 						continue;
 					// Same class and gender filter as the login reward popup.
 					if((itemCfg.career == PlayerManager.me.career || itemCfg.career == 0) && (itemCfg.sex == PlayerManager.me.sex || itemCfg.sex == 0))
 					{
-						InvGameItem p22 =new InvGameItem(temp.goodsId,0,(short)temp.number);
-						GiftList.Add(p22);
+						GiftList.Add(new InvGameItem(goods.goodsId,0,(short)goods.number));
 					}
 
 				}

@@ -77,11 +77,10 @@ public class WifiAwardsView : UIViewBase, IViewDataUpdate
 		if (ManagerTemplate<ActivityManager>.instance.WifiActivityData != null && ManagerTemplate<ActivityManager>.instance.WifiActivityData.reward != null && ManagerTemplate<ActivityManager>.instance.WifiActivityData.reward.Length>0) {
 			List<Gnb>reward = new List<Gnb>(ManagerTemplate<ActivityManager>.instance.WifiActivityData.reward);
 			
-			foreach(Gnb temp in reward)
+			foreach(Gnb gift in reward)
 			{
 				// Count is cast to short, so values above 32767 wrap.
-				InvGameItem p22 =new InvGameItem(temp.g,0,(short)temp.n);
-				GiftList.Add(p22);
+				GiftList.Add(new InvGameItem(gift.g,0,(short)gift.n));
 			}
 
 			FillRewardList(GiftList);
