@@ -39,7 +39,7 @@ public class OneDayLoginGift : MonoBehaviour {
         
         currentLoginRewardData = loginRewardData;
         mNumItem = loginRewardData.rewardGoods.Count;
-        List<Config.RewardGoods> loginRewardDataList = loginRewardData.rewardGoods;
+        List<Config.RewardGoods> rewardGoodsList = loginRewardData.rewardGoods;
         int curIndex = 0;
 
         //先把原来的隐藏掉
@@ -50,9 +50,9 @@ public class OneDayLoginGift : MonoBehaviour {
         }
 
 
-        for (int i = 0; i < loginRewardDataList.Count; i++)
+        for (int i = 0; i < rewardGoodsList.Count; i++)
         {
-			Config.Goodscfg itemCfg = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(loginRewardDataList[i].goodsId);
+			Config.Goodscfg itemCfg = ManagerTemplate<ItemManager>.instance.GetGoodsCfg(rewardGoodsList[i].goodsId);
 			if( itemCfg == null )
 				continue;
 			// Same career and sex filter as the other reward lists; skipped items leave no gap.
@@ -68,7 +68,7 @@ public class OneDayLoginGift : MonoBehaviour {
 					mItemSlotList[curIndex].gameObject.transform.localPosition += tmpPosition;
 				}
 				mItemSlotList[curIndex].txtItemName.gameObject.SetActive(true);
-				mItemSlotList[curIndex].UpdateSlotWithNum(loginRewardDataList[i].goodsId,Vector3.zero,loginRewardDataList[i].number,mItemSlotList[curIndex].txtItemName,true);
+				mItemSlotList[curIndex].UpdateSlotWithNum(rewardGoodsList[i].goodsId,Vector3.zero,rewardGoodsList[i].number,mItemSlotList[curIndex].txtItemName,true);
 				mItemSlotList[curIndex].gameObject.SetActive(true);
 				
 				mItemSlotList[curIndex].tipsPlace = tipPos;
@@ -86,17 +86,14 @@ public class OneDayLoginGift : MonoBehaviour {
 
     public void SetState(PlayerLoginRewardDataInfo info)
     {
-        int status = info.status;
-        byte spree = info.spree;
-        short day = info.day;
         // Only status 1 can be claimed.
-        btnTakeItem.isEnabled = status == 1;
-        if (spree == 1)
+        btnTakeItem.isEnabled = info.status == 1;
+        if (info.spree == 1)
         {
-            BG3.mainTexture = (Texture)(Pool.GetPrefab("UI/Texture/BGTexture/S_BJ_02") as Texture2D);
+            BG3.mainTexture = Pool.GetPrefab("UI/Texture/BGTexture/S_BJ_02") as Texture2D;
         }else
         {
-            BG3.mainTexture = (Texture)(Pool.GetPrefab("UI/Texture/BGTexture/S_BJ_01") as Texture2D);
+            BG3.mainTexture = Pool.GetPrefab("UI/Texture/BGTexture/S_BJ_01") as Texture2D;
         }
     }
 }
