@@ -136,11 +136,11 @@ public class LuckyView : Panel {
             int index = GetLuckyConfigIndex(type,0);
 
 
-            var a = ManagerTemplate<LuckyManager>.instance.GetLuckyConfig(index);
+            var config = ManagerTemplate<LuckyManager>.instance.GetLuckyConfig(index);
 
 
             // The mask reflects only the single-draw config of each type.
-            bool isInvalid = player.lv<a.minLv || player.lv > a.maxLv || player.vip < a.vipLv;
+            bool isInvalid = player.lv<config.minLv || player.lv > config.maxLv || player.vip < config.vipLv;
             
             
             // buttonMaskList must have at least as many entries as typeButtons.
@@ -172,18 +172,18 @@ public class LuckyView : Panel {
             // Permission is checked on the single-draw config, e.g. type 2 -> config 3.
             int index = type * 2 - 1;
 
-            var a = ManagerTemplate<LuckyManager>.instance.GetLuckyConfig(index);
+            var config = ManagerTemplate<LuckyManager>.instance.GetLuckyConfig(index);
 
 
             var player = PlayerManager.me;
 
-            if(player.lv < a.minLv || player.lv > a.maxLv)
+            if(player.lv < config.minLv || player.lv > config.maxLv)
             {
                 TipsManager.ShowTip(2633);
                 return;
             }
 
-            if(player.vip < a.vipLv)
+            if(player.vip < config.vipLv)
             {
                 TipsManager.ShowTip(2634);
                 return;
@@ -247,8 +247,8 @@ public class LuckyView : Panel {
 
             if (otherData != null)
             {
-                var a=ManagerTemplate<PlayerManager>.instance.GetProperty<int>(otherData.cost[0].currency);
-                if(a >= otherData.cost[0].num)
+                var held=ManagerTemplate<PlayerManager>.instance.GetProperty<int>(otherData.cost[0].currency);
+                if(held >= otherData.cost[0].num)
                 {
                     type = 7;
 
@@ -323,11 +323,11 @@ public class LuckyView : Panel {
                 {
                     TipsManager.ShowTip(232);
 
-                    CloseParam param1 = new CloseParam();
+                    CloseParam closeParam = new CloseParam();
 
-                    param1.name = "UI/Prefab/Lucky/MainPanel";
+                    closeParam.name = "UI/Prefab/Lucky/MainPanel";
 
-                    JumpChargePanel.Show(param1);
+                    JumpChargePanel.Show(closeParam);
                 }
                
                 return;
