@@ -59,7 +59,7 @@ class NewAccumulativeActivityView : NewActivityChild
         {
             return;
         }
-        if (resp.type == 2)
+        if (resp.type == ActivityConstant.ACCUMULATIVEACT_RECHARGE)
         {
             activityDescLab.text = "活动期间累计充值：";
             moneyLab.text = "[00ff00]" + resp.amount + "[ffd200]元[-]";
@@ -135,7 +135,7 @@ class NewAccumulativeActivityView : NewActivityChild
         for (int i = 0; i < sortRewards.Count; ++i)
         {
             NewActivityReward reward = sortRewards[i];
-            OperateActivityRewardData preeGoods = ManagerTemplate<NewActivityManager>.instance.operateActivityrewardTbl.data.Find(e => e.id == reward.id);
+            OperateActivityRewardData rewardData = ManagerTemplate<NewActivityManager>.instance.operateActivityrewardTbl.data.Find(e => e.id == reward.id);
 
             NewAccumulativeActItem item;
             if (itemDic.Count <= i)
@@ -152,7 +152,7 @@ class NewAccumulativeActivityView : NewActivityChild
             item.gameObject.SetActive(true);
             item.activityType = (byte)resp.type;
             item.activity_id = resp.activity_id;
-            item.updateInfo(reward, preeGoods);
+            item.updateInfo(reward, rewardData);
         }
         for (int i = sortRewards.Count; i < itemDic.Count; ++i)
             itemDic[i].gameObject.SetActive(false);
@@ -170,7 +170,7 @@ class NewAccumulativeActivityView : NewActivityChild
         for (int i = 0; i < rewards.Length; ++i)
         {
             NewActivityReward reward = rewards[i];
-            OperateActivityRewardData preeGoods = ManagerTemplate<NewActivityManager>.instance.operateActivityrewardTbl.data.Find(e => e.id == reward.id);
+            OperateActivityRewardData rewardData = ManagerTemplate<NewActivityManager>.instance.operateActivityrewardTbl.data.Find(e => e.id == reward.id);
 
             NewActivityRechargeHole hole = null;
             if (!holeDic.ContainsKey(reward.id))
@@ -184,7 +184,7 @@ class NewAccumulativeActivityView : NewActivityChild
                 hole = holeDic[reward.id];
             }
 
-            int conditionValue = preeGoods.conditions[0].value;
+            int conditionValue = rewardData.conditions[0].value;
             bool isSatisfaction = resp.amount >= conditionValue;
             float prevPercent = 0;
 
@@ -193,23 +193,23 @@ class NewAccumulativeActivityView : NewActivityChild
             // between the two holes.
             if (!isSatisfaction && curPercent == 0 && resp.amount > 0)
             {
-                float xx = 0;
+                float holeX = 0;
                 if (i != 0)
                 {
-                    xx = ((i - 1) * holeList.cellWidth + holeOffX);
-                    prevPercent = xx / backX;
+                    holeX = ((i - 1) * holeList.cellWidth + holeOffX);
+                    prevPercent = holeX / backX;
                 }
                 else
                 {
                     prevPercent = 0;
                 }
 
-                xx = i * holeList.cellWidth + holeOffX;
-                curPercent = xx / backX;
+                holeX = i * holeList.cellWidth + holeOffX;
+                curPercent = holeX / backX;
 
-                float temp = (resp.amount - prevConditionValue) / (float)(conditionValue - prevConditionValue);
+                float fraction = (resp.amount - prevConditionValue) / (conditionValue - prevConditionValue);
                 float proportion = curPercent - prevPercent;
-                prevPercent = prevPercent + temp * proportion;
+                prevPercent = prevPercent + fraction * proportion;
                 curPercent = prevPercent;
             }
             prevConditionValue = conditionValue;
