@@ -113,12 +113,12 @@ public class GodArmorRankItem : MonoBehaviour
             proDesc.text = cfg.desc;
             // Progress is capped at the first condition's value, parsed from a string. A need of 0
             // would divide by zero.
-            int only = process_all;
+            int progress = process_all;
             int need = int.Parse(cfg.conditions[0].value);
-            if (only > need)
-                only = need;
-            nSlider.value = (float)only / (float)need;
-            nProcesstxt.text = colorStr+"( " + only.ToString() + "/" + need.ToString() + " )[-]";      
+            if (progress > need)
+                progress = need;
+            nSlider.value = (float)progress / (float)need;
+            nProcesstxt.text = colorStr+"( " + progress.ToString() + "/" + need.ToString() + " )[-]";      
         }
         else
         {

@@ -150,9 +150,9 @@ public class OnlineAwardItem : MonoBehaviour
         // so config ids must fit in 0..255.
         btnTakeItem.isEnabled = false;
         ManagerTemplate<ActivityManager>.instance.SetGetOnlineRewardByID(curOnlineCfg.id);
-        OnlineRewardGetReq loginRewardAwardsReq = new OnlineRewardGetReq();
-        loginRewardAwardsReq.id = (byte)curOnlineCfg.id;
-        Facade.Instance.SendNotification(DailyActivityCommand.NAME, loginRewardAwardsReq, "TAKE_ONLINE_ITEM");
+        OnlineRewardGetReq onlineRewardReq = new OnlineRewardGetReq();
+        onlineRewardReq.id = (byte)curOnlineCfg.id;
+        Facade.Instance.SendNotification(DailyActivityCommand.NAME, onlineRewardReq, "TAKE_ONLINE_ITEM");
     }
 
     // 设置Item

@@ -26,7 +26,7 @@ public class ResourceFindView : UIViewBase , IViewDataUpdate
     public bool UpdateData(params object[] args)
     {
         // 仅更新所有的view的状态
-        bool hasFindZeroComp = false;
+        bool canFindAny = false;
         // Rows with nothing to recover are hidden. Both All buttons and the empty tip depend on
         // whether any row remains visible.
         foreach (var item in items)
@@ -35,13 +35,13 @@ public class ResourceFindView : UIViewBase , IViewDataUpdate
             {
                 item.UpateView();
                 item.gameObject.SetActive(item.CanFindBack());
-                hasFindZeroComp |= item.CanFindBack();
+                canFindAny |= item.CanFindBack();
             }
         }
 
-        btnOneKey.isEnabled = hasFindZeroComp;
-        btnPerfect.isEnabled = hasFindZeroComp;
-        objNoFindTips.SetActive(!hasFindZeroComp);
+        btnOneKey.isEnabled = canFindAny;
+        btnPerfect.isEnabled = canFindAny;
+        objNoFindTips.SetActive(!canFindAny);
 
         List<CfgFindBack> cfgData = ManagerTemplate<NewActivityManager>.instance.nFindBackTbl.data;
 
