@@ -150,7 +150,7 @@ class NewAccumulativeActivityView : NewActivityChild
             }
 
             item.gameObject.SetActive(true);
-            item.activityType = (byte)resp.type;
+            item.activityType = resp.type;
             item.activity_id = resp.activity_id;
             item.updateInfo(reward, rewardData);
         }
