@@ -276,12 +276,12 @@ public class FindBackComfirmPanel : MonoBehaviour {
                 {
                     if (allCurs.ContainsKey(item.type))
                     {
-                        allCurs[item.type].num += (item.num * GetCfgDataByType(cfg.id, rate));
+                        allCurs[item.type].num += (item.num * GetModuleRate(cfg.id, rate));
                     }
                     else
                     {
                         CurTypeNum data = new CurTypeNum();
-                        data.num = item.num * GetCfgDataByType(cfg.id, rate);
+                        data.num = item.num * GetModuleRate(cfg.id, rate);
                         data.type = item.type;
                         allCurs.Add(item.type, data);
                     }
@@ -292,12 +292,12 @@ public class FindBackComfirmPanel : MonoBehaviour {
                 {
                     if (allGoods.ContainsKey(item.type))
                     {
-                        allGoods[item.type].num += (short)(item.num * (short)GetCfgDataByType(cfg.id, rate));
+                        allGoods[item.type].num += (short)(item.num * (short)GetModuleRate(cfg.id, rate));
                     }
                     else
                     {
                         TypeNumIsBind data = new TypeNumIsBind();
-                        data.num = (short)(item.num * (short)GetCfgDataByType(cfg.id, rate));
+                        data.num = (short)(item.num * (short)GetModuleRate(cfg.id, rate));
                         data.type = item.type;
                         data.is_bind = item.is_bind;
                         allGoods.Add(item.type, data);
@@ -317,14 +317,14 @@ public class FindBackComfirmPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// type is a module id. costType 2 reads goldRate and any other value reads coinRate, always
+    /// module is a module id. costType 2 reads goldRate and any other value reads coinRate, always
     /// from the first entry.
     /// </summary>
-    private int GetCfgDataByType(int type, int costType)
+    private int GetModuleRate(int module, int costType)
     {
         CfgFindBack cfgData = ManagerTemplate<NewActivityManager>.instance.nFindBackTbl.data.Find((CfgFindBack e) =>
         {
-            return (e.module == type);
+            return (e.module == module);
         });
 
         if (costType == 2)
