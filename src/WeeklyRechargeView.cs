@@ -134,16 +134,16 @@ public class WeeklyRechargeView : UIViewBase {
 			PicAssetLoader.SetAsset(cfg.panelResourceId);
 			// resourceName is split on '#': the first part names the wing, the optional second
 			// part names the reward.
-			string[] str=cfg.resourceName.Split(new char[]{'#'});
-			nWingNametxt.text=str[0];
+			string[] names=cfg.resourceName.Split(new char[]{'#'});
+			nWingNametxt.text=names[0];
 			// The champion is taken from last week's list, not this week's.
-			WeekRankPlayerPower header=GetFirstPlayer(Resp_Last);
-			if(header!=null)
+			WeekRankPlayerPower champion=GetFirstPlayer(Resp_Last);
+			if(champion!=null)
 			{
-				if(str.Length>1)
-				nRewardDestxt.text="恭喜[fff839]"+header.name+"[-]成为本周擂主\n荣获【[fff839]"+str[1]+"[-]】奖励";
+				if(names.Length>1)
+				nRewardDestxt.text="恭喜[fff839]"+champion.name+"[-]成为本周擂主\n荣获【[fff839]"+names[1]+"[-]】奖励";
 				else
-				nRewardDestxt.text="恭喜[fff839]"+header.name+"[-]成为本周擂主\n荣获【[fff839]"+cfg.resourceName+"[-]】奖励";
+				nRewardDestxt.text="恭喜[fff839]"+champion.name+"[-]成为本周擂主\n荣获【[fff839]"+cfg.resourceName+"[-]】奖励";
 			}
 			else
 			{
@@ -170,11 +170,11 @@ public class WeeklyRechargeView : UIViewBase {
 	private WeekRankPlayerPower GetFirstPlayer(WeekChargeRankResp _resp)
 	{
 		
-		foreach(WeekRankPlayerPower play in _resp.datas)
+		foreach(WeekRankPlayerPower player in _resp.datas)
 		{
-			if(play.rank==1)
+			if(player.rank==1)
 			{
-				return play;
+				return player;
 			}
 		}
 		return null;
