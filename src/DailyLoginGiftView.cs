@@ -79,7 +79,7 @@ public class DailyLoginGiftView : Panel
         // Rows are reused from earlier builds and only instantiated when the pool is short.
         if (oneDayLoginGiftList.Count <= index)
         {
-            tmpObj = (GameObject)Instantiate(OneDayLoginObj.gameObject);
+            tmpObj = Instantiate(OneDayLoginObj.gameObject);
             tmpOneDayLoginGift = tmpObj.GetComponent<OneDayLoginGift>();
             oneDayLoginGiftList.Add(tmpOneDayLoginGift);
         }

@@ -327,7 +327,7 @@ public class WeekTakePanel : Panel
 			WeekBT nBt =  null;
 			if(weekBtList.Count <= i)
 			{
-				nGo =  GameObject.Instantiate(tempBt) as GameObject;
+				nGo =  GameObject.Instantiate(tempBt);
 				nBt = nGo.GetComponent<WeekBT>();
 				Vector3 nPos = tempBt.transform.localPosition;
 				nPos.x = nPos.x + i * 160; 

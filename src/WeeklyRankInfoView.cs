@@ -33,7 +33,7 @@ public class WeeklyRankInfoView : MonoBehaviour {
 					// Each new row sits 50 units below the template per index, so row 3 is 150
 					// lower.
 					pos.y -= (50*i);
-					itemObject=(GameObject)GameObject.Instantiate(nItem);
+					itemObject=GameObject.Instantiate(nItem);
 					itemInfo=itemObject.GetComponent<WeeklyRankItem>();
 					itemObject.transform.parent=nItem.transform.parent;
 					itemObject.transform.localScale=nItem.transform.localScale;
