@@ -88,7 +88,7 @@ namespace NetProtocol
 	}
 
 	/// <summary>
-	/// Cumulative top-up (type 2, amount in yuan) or spending (type 1, in gold) during the activity
+	/// Cumulative top-up (type 2, amount in yuan) or spending (type 3, in gold) during the activity
 	/// activity_id, its start and end in seconds since 1970, and its rewards' states; sent for each
 	/// type, again after each claim.
 	/// </summary>
