@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using PureMVC.Patterns;
-using NetProtocol;
 using ZALMERIOEngine;
 using ZALMERIOEngine.Managers;
 
@@ -1272,7 +1271,7 @@ public class PlayerManager:ManagerTemplate<PlayerManager>{
             LastSynIsStop = IsStop;
             LastSynTime = DateTime.Now.Ticks;
             NetProtocol.MapPlayerMoveReq req = new NetProtocol.MapPlayerMoveReq();
-            req.direction = (byte)(int)avatarData.PlayerView.GetDirectionState();
+            req.direction = (byte)avatarData.PlayerView.GetDirectionState();
             req.pos_x = (Int16)toPos.x;
             req.pos_y = (Int16)toPos.y;
             // Mode 0 tells the server the hero has stopped, and 1 that it is moving. Coordinates
