@@ -52,9 +52,9 @@ public class SDKWeme : SDKInterface<SDKWeme>
     {
         switch (career)
         {
-            case 100: return "战士";
-            case 200: return "法师";
-            case 300: return "道士";
+            case (int)Career.Warrior: return "战士";
+            case (int)Career.Magican: return "法师";
+            case (int)Career.Daoshi: return "道士";
             default: return "无";
         }
     }
