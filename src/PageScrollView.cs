@@ -374,18 +374,18 @@ public class PageScrollView : PoolViewItem {
 
     private void UpdateCurrentPage(Transform obj)
     {
-        PageContainer pageContainerIndex = NGUITools.FindInParents<PageContainer>(obj);
+        PageContainer pageContainer = NGUITools.FindInParents<PageContainer>(obj);
 
-        if (pageContainerIndex == null)
+        if (pageContainer == null)
             return;
 
         int lastPage = CurrentPage;
 
-        currentPageIndex = pageContainerIndex.page;
+        currentPageIndex = pageContainer.page;
 
         //触发事件
         // （当前页 != 记录页）
-        if (lastPage != pageContainerIndex.page && OnPageChanged != null)
+        if (lastPage != pageContainer.page && OnPageChanged != null)
         {
             PageChangedEvent e = new PageChangedEvent();
             e.currentPage = CurrentPage;
