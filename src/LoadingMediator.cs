@@ -91,23 +91,23 @@ public class LoadingMediator : Mediator
 		}
     }
 
-    private void OnUpdateLoadStatic(LoadingData i)
+    private void OnUpdateLoadStatic(LoadingData progress)
     {
 		
         if (_UI != null) {
-            _UI.UpdateLoadingProgress(i);
+            _UI.UpdateLoadingProgress(progress);
 			_UI.gameObject.SetActive(true);
 		 }
         else {
             // An update arriving before any start creates the panel through the start path.
-            OnStartLoad(i);
+            OnStartLoad(progress);
         }
     }
 	
-	private void OnUpdateLoadTime(LoadingData f)
+	private void OnUpdateLoadTime(LoadingData data)
 	{
 		if (_UI != null) {
-			_UI.UpdateLoadingProgressWithTime(f);
+			_UI.UpdateLoadingProgressWithTime(data);
 			_UI.gameObject.SetActive(true);
 		}
 	}
