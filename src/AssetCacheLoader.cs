@@ -44,7 +44,7 @@ public class AssetCacheLoader : MonoBehaviour {
 					loadAssetReqList.Enqueue(this);
 				}
 			} else {
-				JZLog.LogError("CacheLoader  not found Asset with name!!!! : " + key, string.Empty);
+				JZLog.LogError("CacheLoader  not found Asset with name!!!! : " + key);
 			}
 		}
 	}

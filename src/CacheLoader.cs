@@ -40,7 +40,7 @@ public class CacheLoader : MonoBehaviour {
 				LoadComp(request);
 			}
 		} catch (UnityException e) {
-			JZLog.Log(e, string.Empty);
+			JZLog.Log(e);
 		} finally {
 			request.Dispose();
 		}

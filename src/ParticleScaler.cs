@@ -14,7 +14,7 @@ public class ParticleScaler : MonoBehaviour {
 	private void Awake() {
 		ps = GetComponent<ParticleSystem>();
 		if (ps == null) {
-			JZLog.LogError(name + " cannot find particle system", string.Empty);
+			JZLog.LogError(name + " cannot find particle system");
 			return;
 		}
 		startSize = ps.startSize;

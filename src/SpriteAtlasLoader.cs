@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [RequireComponent(typeof(UISprite))]
@@ -46,11 +45,11 @@ public class SpriteAtlasLoader : MonoBehaviour {
 	/// sprite.
 	/// </summary>
 	private void OnDisable() {
-		AniResManager.instance.RemoveLoadCompCallBack(atlasName, new Action(LoadDataComplete));
+		AniResManager.instance.RemoveLoadCompCallBack(atlasName, LoadDataComplete);
 	}
 	
 	private void OnDestroy() {
-		AniResManager.instance.RemoveLoadCompCallBack(atlasName, new Action(LoadDataComplete));
+		AniResManager.instance.RemoveLoadCompCallBack(atlasName, LoadDataComplete);
 	}
 	
 	public void SetAsset(string lName, string aName, string sName) {
@@ -66,7 +65,7 @@ public class SpriteAtlasLoader : MonoBehaviour {
 		atlasName = aName;
 		spriteName = sName;
 		SetColor(sColor);
-		UIAtlas atlas = AniResManager.instance.GetSpriteAtlasAsset(loaderName, atlasName, new Action(LoadDataComplete));
+		UIAtlas atlas = AniResManager.instance.GetSpriteAtlasAsset(loaderName, atlasName, LoadDataComplete);
 		if (atlas != null) {
 			LoadDataComplete();
 		}

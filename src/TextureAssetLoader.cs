@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 [RequireComponent(typeof(UITexture))]
@@ -35,11 +34,11 @@ public class TextureAssetLoader : MonoBehaviour {
 	}
 	
 	private void OnDisable() {
-		AniResManager.instance.RemoveLoadCompCallBack(assetID, new Action(LoadDataComplete));
+		AniResManager.instance.RemoveLoadCompCallBack(assetID, LoadDataComplete);
 	}
 	
 	private void OnDestroy() {
-		AniResManager.instance.RemoveLoadCompCallBack(assetID, new Action(LoadDataComplete));
+		AniResManager.instance.RemoveLoadCompCallBack(assetID, LoadDataComplete);
 	}
 	
 	/// <summary>
@@ -48,7 +47,7 @@ public class TextureAssetLoader : MonoBehaviour {
 	/// </summary>
 	public void SetAsset(string assetName) {
 		assetID = assetName;
-		Texture tex = AniResManager.instance.GetTexture(assetName, assetName, new Action(LoadDataComplete));
+		Texture tex = AniResManager.instance.GetTexture(assetName, assetName, LoadDataComplete);
 		if (tex != null) {
 			LoadDataComplete();
 		}
