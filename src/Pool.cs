@@ -19,7 +19,7 @@ public static class Pool
 		GameObject prefab = GetPrefab(path) as GameObject;
 		if (prefab == null)
 			return null;
-		GameObject go = (GameObject)Object.Instantiate(prefab, parent);
+		GameObject go = Object.Instantiate(prefab, parent);
 		go.name = prefab.name;
 		return go;
 	}
