@@ -224,7 +224,7 @@ public class CraftPageStrengthen : UIViewBase
         }
         else if (this.meterial != null)
         {
-            InvGameItem invGameItem = new InvGameItem((long)this.meterial.goodsId, 0, 0);
+            InvGameItem invGameItem = new InvGameItem(this.meterial.goodsId, 0, 0);
             TipsManager.ShowTip(216, new string[]
             {
                 invGameItem.itemcfg.goodsName
@@ -234,14 +234,14 @@ public class CraftPageStrengthen : UIViewBase
 
     private void OnClickbtnBuyChance(GameObject go)
     {
-        int num = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.mStrengthenInfo.buyBaseMaterial[0].goodsId);
+        int materialCount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.mStrengthenInfo.buyBaseMaterial[0].goodsId);
         // This must match the material-count formula in UpdateStrengthenCostAndPrecent, so the
         // button acts on the same amount the label shows. For example, num 10, ratio 2, lvRatio
         // 1.5 gives 30 × 0.001 = 0.03, then 0.02, which rounds up to 1.
-        int num2 = (int)Math.Ceiling((double)(this.mStrengthenInfo.buyBaseMaterial[0].num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 0.01f));
+        int materialCost = (int)Math.Ceiling(this.mStrengthenInfo.buyBaseMaterial[0].num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 0.01f);
         // Enough purchase material means the attempt is bought with items (type 1). Otherwise it
         // is bought with money (type 0).
-        if (num >= num2)
+        if (materialCount >= materialCost)
         {
             if (this.mStrengthenItem != null)
             {
@@ -269,18 +269,18 @@ public class CraftPageStrengthen : UIViewBase
             }
             else if (this.mStrengthenItem != null)
             {
-                GoodsBuyStrengthenNumReq goodsBuyStrengthenNumReq2 = new GoodsBuyStrengthenNumReq();
-                goodsBuyStrengthenNumReq2.id = this.mStrengthenItem.miteminfo.id;
-                goodsBuyStrengthenNumReq2.type = 0L;
-                PureMVC.Patterns.Facade.Instance.SendNotification(CraftCommand.NAME, goodsBuyStrengthenNumReq2, "CRAFT_BUY_STRENGTHEN_CHANCE");
+                GoodsBuyStrengthenNumReq goodsBuyStrengthenNumReq = new GoodsBuyStrengthenNumReq();
+                goodsBuyStrengthenNumReq.id = this.mStrengthenItem.miteminfo.id;
+                goodsBuyStrengthenNumReq.type = 0L;
+                PureMVC.Patterns.Facade.Instance.SendNotification(CraftCommand.NAME, goodsBuyStrengthenNumReq, "CRAFT_BUY_STRENGTHEN_CHANCE");
             }
         }
         else if (this.mStrengthenItem != null)
         {
-            GoodsBuyStrengthenNumReq goodsBuyStrengthenNumReq3 = new GoodsBuyStrengthenNumReq();
-            goodsBuyStrengthenNumReq3.id = this.mStrengthenItem.miteminfo.id;
-            goodsBuyStrengthenNumReq3.type = 0L;
-            PureMVC.Patterns.Facade.Instance.SendNotification(CraftCommand.NAME, goodsBuyStrengthenNumReq3, "CRAFT_BUY_STRENGTHEN_CHANCE");
+            GoodsBuyStrengthenNumReq goodsBuyStrengthenNumReq = new GoodsBuyStrengthenNumReq();
+            goodsBuyStrengthenNumReq.id = this.mStrengthenItem.miteminfo.id;
+            goodsBuyStrengthenNumReq.type = 0L;
+            PureMVC.Patterns.Facade.Instance.SendNotification(CraftCommand.NAME, goodsBuyStrengthenNumReq, "CRAFT_BUY_STRENGTHEN_CHANCE");
         }
     }
 
@@ -313,7 +313,7 @@ public class CraftPageStrengthen : UIViewBase
                 }
                 else
                 {
-                    InvGameItem invGameItem = new InvGameItem((long)this.mStrengthenInfo.successBaseMaterial[0].goodsId, 0, 0);
+                    InvGameItem invGameItem = new InvGameItem(this.mStrengthenInfo.successBaseMaterial[0].goodsId, 0, 0);
                     TipsManager.ShowTip(216, new string[]
                     {
                         invGameItem.itemcfg.goodsName
@@ -334,8 +334,8 @@ public class CraftPageStrengthen : UIViewBase
             else
             {
                 // chance is stored in hundredths of a percent. For example, 5000 shows as 50%.
-                float num = this.mStrengthenInfo.chance / 100f;
-                this.txtSuccessPrecentage.text = num.ToString() + "%";
+                float percent = this.mStrengthenInfo.chance / 100f;
+                this.txtSuccessPrecentage.text = percent.ToString() + "%";
             }
         }
     }
@@ -389,10 +389,9 @@ public class CraftPageStrengthen : UIViewBase
         PureMVC.Patterns.Facade.Instance.SendNotification("CRAFT_FILL_STRENGTHEN_STORAGE_WARE_EQUIP");
     }
 
-    public void UpdaatePreview(long id)
+    public void UpdatePreview(long id)
     {
-        InvGameItem invGameItem = ManagerTemplate<ItemManager>.instance.locateItem(id);
-        this.UpdatePreview(invGameItem);
+        this.UpdatePreview(ManagerTemplate<ItemManager>.instance.locateItem(id));
     }
 
     public void UpdatePreview(InvGameItem item)
@@ -403,7 +402,7 @@ public class CraftPageStrengthen : UIViewBase
         {
             this.mStrengthenItem = item;
             // The strengthen cap is looked up by the item's level.
-            this.stl = this.mStrengthenItem != null ? ManagerTemplate<CraftManager>.instance.GetStrengthLimitByLv((int)this.mStrengthenItem.itemcfg.level) : null;
+            this.stl = this.mStrengthenItem != null ? ManagerTemplate<CraftManager>.instance.GetStrengthLimitByLv(this.mStrengthenItem.itemcfg.level) : null;
             if (this.stl != null)
             {
                 // When no limit row exists, max_strength_lv keeps its previous value, which starts
@@ -423,10 +422,9 @@ public class CraftPageStrengthen : UIViewBase
                 this.PreviewItemSlot.UpdateCommonItemSlot(this.mStrengthenItem, true);
                 string colorCode = ManagerTemplate<ItemManager>.instance.GetColorCode(this.mStrengthenItem.itemcfg);
                 UILabel nameLabel = this.PreviewItemSlot.txtItemName;
-                string text = nameLabel.text;
                 nameLabel.text = string.Concat(new object[]
                 {
-                    text,
+                    nameLabel.text,
                     "[",
                     colorCode,
                     "](Lv",
@@ -435,7 +433,7 @@ public class CraftPageStrengthen : UIViewBase
                 });
                 // maxStrLV is the level this item can reach with its attempts. max_strength_lv is
                 // the level-table cap.
-                this.strLvView.ShowStrenthenLv(this.maxStrLV, (int)this.mStrengthenItem.miteminfo.strengthen, this.max_strength_lv);
+                this.strLvView.ShowStrenthenLv(this.maxStrLV, this.mStrengthenItem.miteminfo.strengthen, this.max_strength_lv);
                 this.UpdateStrengthenHint(this.mStrengthenItem);
                 this.UpdateStrengthenCostAndPrecent(this.mStrengthenItem);
                 this.UpdateChooseSlot();
@@ -448,7 +446,7 @@ public class CraftPageStrengthen : UIViewBase
         // Clearing the item lets the next UpdatePreview refresh even for the same item.
         this.mStrengthenItem = null;
         this.UIEffectPanel.SetActive(false);
-        this.PreviewItemSlot.UpdateCommonItemSlot((InvGameItem)null, false);
+        this.PreviewItemSlot.UpdateCommonItemSlot(null, false);
         this.PreviewMeterialSlot.UpdateSlotInCostStyle(null, string.Empty, OTManager.instance.GetOT("CRAFT_STRENGTHEN_METERIAL_DEFAULT_NAME", new string[0]));
         this.strLvView.ShowStrenthenLv(this.max_strength_lv, 0, this.max_strength_lv);
         this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT6", new string[0]);
@@ -508,7 +506,7 @@ public class CraftPageStrengthen : UIViewBase
         // This uses the same scaling as the other costs but subtracts only 1e-05, so a result like
         // 2.995 still rounds up to 3. Keep it apart from the 0.01 formulas, which would round that
         // same value to 3 as well but differ near whole numbers.
-        return (int)Math.Ceiling((double)(num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 1e-05f));
+        return (int)Math.Ceiling(num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 1e-05f);
     }
 
     private void UpdateStrengthenCostAndPrecent(InvGameItem equip)
@@ -516,16 +514,16 @@ public class CraftPageStrengthen : UIViewBase
         if (equip.miteminfo.strengthen < this.max_strength_lv)
         {
             // The config is looked up for the next level, not the current one.
-            this.mStrengthenInfo = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig((int)(equip.miteminfo.strengthen + 1));
+            this.mStrengthenInfo = ManagerTemplate<CraftManager>.instance.GetStrenthenConfig(equip.miteminfo.strengthen + 1);
             this.ratio = ManagerTemplate<CraftManager>.instance.GetStrengthenRatioConfig(equip.itemcfg.subtype);
-            this.lvRatio = ManagerTemplate<CraftManager>.instance.GetStrengthenLVRatioConfig((int)equip.itemcfg.level, (int)equip.itemcfg.color);
+            this.lvRatio = ManagerTemplate<CraftManager>.instance.GetStrengthenLVRatioConfig(equip.itemcfg.level, equip.itemcfg.color);
             // The cost is currencyBase × ratio × lvRatio / 1000, rounded up. The 0.01 is taken off
             // first so that float error just above a whole number does not add one. For example,
             // 1000 × 2 × 1.5 × 0.001 = 3.0, then 2.99, which rounds up to 3.
-            float num = (float)((long)this.mStrengthenInfo.currencyBase * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
-            int num2 = (int)Math.Ceiling((double)num);
-            this.basecost = num2;
-            string costText = SimpleCalculator.FormatNum_Tenthousand(num2);
+            float unroundedCoins = (float)((long)this.mStrengthenInfo.currencyBase * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
+            int coins = (int)Math.Ceiling(unroundedCoins);
+            this.basecost = coins;
+            string costText = SimpleCalculator.FormatNum_Tenthousand(coins);
             if (PlayerManager.me.bind_coin < this.basecost)
             {
                 this.txtBaseCost.text = "[ff0000]" + costText;
@@ -534,11 +532,11 @@ public class CraftPageStrengthen : UIViewBase
             {
                 this.txtBaseCost.text = "[00ff00]" + costText;
             }
-            float num3 = this.mStrengthenInfo.chance / 100f;
-            this.txtSuccessPrecentage.text = num3.ToString() + "%";
+            float percent = this.mStrengthenInfo.chance / 100f;
+            this.txtSuccessPrecentage.text = percent.ToString() + "%";
             // This only enables the button. It is never disabled here, so it keeps its earlier
             // state when the chance is 100%.
-            if (num3 < 100f)
+            if (percent < 100f)
             {
                 this.btnChooseSafety.isEnabled = true;
             }
@@ -554,9 +552,8 @@ public class CraftPageStrengthen : UIViewBase
             }
             else
             {
-                bool flag = this.mStrengthenInfo.successBaseMaterial.Count > 0;
                 this.strengthenSafety.SetActive(true);
-                if (flag)
+                if (this.mStrengthenInfo.successBaseMaterial.Count > 0)
                 {
                     // A held success material is preferred over money. mSaftyItem 1 tells the
                     // server to take the material.
@@ -577,14 +574,14 @@ public class CraftPageStrengthen : UIViewBase
                     }
                     else
                     {
-                        float value = (float)((long)this.mStrengthenInfo.successBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
-                        int num4 = (int)Math.Ceiling((double)value);
-                        this.safetycost = num4;
-                        string text = SimpleCalculator.FormatNum_Tenthousand(num4);
+                        float unroundedPrice = (float)((long)this.mStrengthenInfo.successBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
+                        int safetyPrice = (int)Math.Ceiling(unroundedPrice);
+                        this.safetycost = safetyPrice;
+                        string priceText = SimpleCalculator.FormatNum_Tenthousand(safetyPrice);
                         if (PlayerManager.me.gold >= this.safetycost)
                         {
-                            text = "[00ff00]" + text + "[-]";
-                            this.txtSafetyCost.text = text;
+                            priceText = "[00ff00]" + priceText + "[-]";
+                            this.txtSafetyCost.text = priceText;
                             this.spSafetyMoney.gameObject.SetActive(true);
                             this.mSaftyItem = 0;
                             this.isEnoughSafty = true;
@@ -602,22 +599,22 @@ public class CraftPageStrengthen : UIViewBase
                 }
                 else
                 {
-                    float value = (float)((long)this.mStrengthenInfo.successBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
-                    int num5 = (int)Math.Ceiling((double)value);
-                    this.safetycost = num5;
-                    string text = SimpleCalculator.FormatNum_Tenthousand(num5);
+                    float unroundedPrice = (float)((long)this.mStrengthenInfo.successBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
+                    int safetyPrice = (int)Math.Ceiling(unroundedPrice);
+                    this.safetycost = safetyPrice;
+                    string priceText = SimpleCalculator.FormatNum_Tenthousand(safetyPrice);
                     if (PlayerManager.me.gold >= this.safetycost)
                     {
-                        text = "[00ff00]" + text + "[-]";
-                        this.txtSafetyCost.text = text;
+                        priceText = "[00ff00]" + priceText + "[-]";
+                        this.txtSafetyCost.text = priceText;
                         this.spSafetyMoney.gameObject.SetActive(true);
                         this.mSaftyItem = 0;
                         this.isEnoughSafty = true;
                     }
                     else
                     {
-                        text = "[ff0000]" + text + "[-]";
-                        this.txtSafetyCost.text = text;
+                        priceText = "[ff0000]" + priceText + "[-]";
+                        this.txtSafetyCost.text = priceText;
                         this.spSafetyMoney.gameObject.SetActive(true);
                         this.mSaftyItem = 0;
                         this.isEnoughSafty = false;
@@ -632,27 +629,27 @@ public class CraftPageStrengthen : UIViewBase
                 this.isHasBlendStone = true;
                 // This counts the unbound copies. If those alone cover the need, or the item is
                 // already bound (bind 1), no binding prompt is needed.
-                int num6 = ManagerTemplate<ItemManager>.instance.SpecifyItemUnBlend(this.meterial.goodsId);
-                InvGameItem invGameItem = new InvGameItem((long)this.meterial.goodsId, 0, (short)this.meterial.num);
-                int num7 = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.meterial.goodsId);
-                string value2 = string.Empty;
+                int unboundCount = ManagerTemplate<ItemManager>.instance.SpecifyItemUnBlend(this.meterial.goodsId);
+                InvGameItem invGameItem = new InvGameItem(this.meterial.goodsId, 0, (short)this.meterial.num);
+                int stoneCount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.meterial.goodsId);
+                string stoneText = string.Empty;
                 // The stone need uses ratio only, not lvRatio, and is not rounded.
-                int num8 = this.meterial.num * this.ratio.ratio;
-                if (num7 >= num8)
+                int stoneNeed = this.meterial.num * this.ratio.ratio;
+                if (stoneCount >= stoneNeed)
                 {
-                    if (num6 >= num8 || this.mStrengthenItem.miteminfo.bind == 1)
+                    if (unboundCount >= stoneNeed || this.mStrengthenItem.miteminfo.bind == 1)
                     {
                         this.isHasBlendStone = false;
                     }
                     this.isMeterialFulfill = true;
-                    value2 = "[00ff00]" + num7 + "/" + num8;
+                    stoneText = "[00ff00]" + stoneCount + "/" + stoneNeed;
                 }
                 else
                 {
                     this.isMeterialFulfill = false;
-                    value2 = "[ff0000]" + num7 + "/" + num8;
+                    stoneText = "[ff0000]" + stoneCount + "/" + stoneNeed;
                 }
-                this.PreviewMeterialSlot.UpdateSlotInCostStyle(invGameItem, value2, string.Empty);
+                this.PreviewMeterialSlot.UpdateSlotInCostStyle(invGameItem, stoneText, string.Empty);
             }
             // Out of attempts below the cap: show the price of buying one and hide the strengthen
             // details.
@@ -660,20 +657,20 @@ public class CraftPageStrengthen : UIViewBase
             {
                 this.spBuyChanceMeterial.gameObject.SetActive(false);
                 this.spBuyChanceMoney.gameObject.SetActive(false);
-                int num9 = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.mStrengthenInfo.buyBaseMaterial[0].goodsId);
-                int num10 = (int)Math.Ceiling((double)(this.mStrengthenInfo.buyBaseMaterial[0].num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 0.01f));
-                if (num9 >= num10)
+                int materialCount = ManagerTemplate<ItemManager>.instance.SpecifyItemCount(this.mStrengthenInfo.buyBaseMaterial[0].goodsId);
+                int materialCost = (int)Math.Ceiling(this.mStrengthenInfo.buyBaseMaterial[0].num * this.ratio.ratio * this.lvRatio.ratio * 0.001f - 0.01f);
+                if (materialCount >= materialCost)
                 {
-                    this.txtBuyChanceCost.text = "[00ff00]" + num10;
+                    this.txtBuyChanceCost.text = "[00ff00]" + materialCost;
                     this.spBuyChanceMeterial.gameObject.SetActive(true);
-                    this.buychancecost = num10;
+                    this.buychancecost = materialCost;
                 }
                 else
                 {
-                    float value3 = (float)((long)this.mStrengthenInfo.buyBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
-                    int num11 = (int)Math.Ceiling((double)value3);
-                    this.buychancecost = num11;
-                    string text2 = SimpleCalculator.FormatNum_Tenthousand(num11);
+                    float unroundedPrice = (float)((long)this.mStrengthenInfo.buyBase.value * (long)this.ratio.ratio) * this.lvRatio.ratio * 0.001f - 0.01f;
+                    int buyPrice = (int)Math.Ceiling(unroundedPrice);
+                    this.buychancecost = buyPrice;
+                    string priceText = SimpleCalculator.FormatNum_Tenthousand(buyPrice);
                     if (ManagerTemplate<PlayerManager>.instance.GetPlayerMoney(this.mStrengthenInfo.buyBase.type) < this.buychancecost)
                     {
                         // For a bind_gold price, plain gold can stand in, and the gold sprite is
@@ -681,7 +678,7 @@ public class CraftPageStrengthen : UIViewBase
                         if (this.mStrengthenInfo.buyBase.type == "bind_gold" && PlayerManager.me.gold >= this.buychancecost)
                         {
                             this.spBuyChanceMoney.gameObject.SetActive(true);
-                            this.txtBuyChanceCost.text = "[00ff00]" + text2;
+                            this.txtBuyChanceCost.text = "[00ff00]" + priceText;
                             this.spBuyChanceMoney.spriteName = ManagerTemplate<ItemManager>.instance.CalMoneySpName("gold");
                             this.spBuyChanceMoney.MakePixelPerfect();
                         }
@@ -689,7 +686,7 @@ public class CraftPageStrengthen : UIViewBase
                         {
                             this.spBuyChanceMeterial.gameObject.SetActive(true);
                             // Neither currency is enough, so the material count is shown in red.
-                            this.txtBuyChanceCost.text = "[ff0000]" + num10;
+                            this.txtBuyChanceCost.text = "[ff0000]" + materialCost;
                         }
                     }
                     else
@@ -697,7 +694,7 @@ public class CraftPageStrengthen : UIViewBase
                         this.spBuyChanceMoney.gameObject.SetActive(true);
                         this.spBuyChanceMoney.spriteName = ManagerTemplate<ItemManager>.instance.CalMoneySpName(this.mStrengthenInfo.buyBase.type);
                         this.spBuyChanceMoney.MakePixelPerfect();
-                        this.txtBuyChanceCost.text = "[00ff00]" + text2;
+                        this.txtBuyChanceCost.text = "[00ff00]" + priceText;
                     }
                 }
                 this.StrengthenDetail.SetActive(false);
@@ -763,11 +760,11 @@ public class CraftPageStrengthen : UIViewBase
         }
         else
         {
-            List<UIStorageSlot> list2 = this.invStorage.slotlist.FindAll(delegate(UIStorageSlot e)
+            List<UIStorageSlot> list = this.invStorage.slotlist.FindAll(delegate(UIStorageSlot e)
             {
                 return e.slotItem != null;
             });
-            list2.ForEach(delegate(UIStorageSlot e)
+            list.ForEach(delegate(UIStorageSlot e)
             {
                 CraftStrengthenStorageSlot craftStrengthenStorageSlot = e as CraftStrengthenStorageSlot;
                 if (e.slotItem != null)
