@@ -100,8 +100,8 @@ public class SkillUpLVPage : MonoBehaviour
             {
                 // Gathers every backpack stack whose config id matches a unit, so one material can
                 // span several stacks.
-                List<InvGameItem> temp = ManagerTemplate<ItemManager>.instance.BackpackList.FindAll(l => l.itemcfg.id == e.costitem.itemcfg.id);
-                temp.ForEach(t =>
+                List<InvGameItem> stacks = ManagerTemplate<ItemManager>.instance.BackpackList.FindAll(l => l.itemcfg.id == e.costitem.itemcfg.id);
+                stacks.ForEach(t =>
                 {
                     costlist.Add(t);
                 });
@@ -127,7 +127,7 @@ public class SkillUpLVPage : MonoBehaviour
                     else
                     {
                         gidnum.num = (short)uplvUnitList[index].costnum;
-                        uplvUnitList[index].MinerCostNum((int)gidnum.num);
+                        uplvUnitList[index].MinerCostNum(gidnum.num);
                     }
                     // Stacks contributing nothing are left out of the request.
                     if (gidnum.num > 0)
@@ -144,10 +144,10 @@ public class SkillUpLVPage : MonoBehaviour
                 gidnum.num = 1;
                 gidnumlist.Add(gidnum);
             });
-            UplvSkillReq Makeskillbook = new UplvSkillReq();
-            Makeskillbook.skill_id = mSkill.mskillinfo.skill_id;
-            Makeskillbook.equip_ids = gidnumlist.ToArray();
-            Facade.Instance.SendNotification(SkillCommand.NAME, Makeskillbook, "SKILL_UP_LV");
+            UplvSkillReq uplvSkillReq = new UplvSkillReq();
+            uplvSkillReq.skill_id = mSkill.mskillinfo.skill_id;
+            uplvSkillReq.equip_ids = gidnumlist.ToArray();
+            Facade.Instance.SendNotification(SkillCommand.NAME, uplvSkillReq, "SKILL_UP_LV");
             #endregion
         }
         else
@@ -323,8 +323,7 @@ public class SkillUpLVPage : MonoBehaviour
         // Materials plus the skill's current exp must project below level 10 for more to be added.
         addexp += mSkill.mskillinfo.skill_exp;//原有经验
         FinalEXP finalEXP = FinalEXPValue(mSkill, addexp);
-        float value = finalEXP.result;
-        if (value < 10f)
+        if (finalEXP.result < 10f)
         {
             result = true;
         }
@@ -348,8 +347,7 @@ public class SkillUpLVPage : MonoBehaviour
         // list, and only a plan past level 10 is over.
         expectedEXP += mSkill.mskillinfo.skill_exp;//原有经验
         FinalEXP finalEXP = FinalEXPValue(mSkill, expectedEXP);
-        float value = finalEXP.result;
-        if (value <= 10f)
+        if (finalEXP.result <= 10f)
         {
             result = false;
         }
@@ -376,7 +374,6 @@ public class SkillUpLVPage : MonoBehaviour
             if (index != -1)
             {
                 UpCostsType cost = mUpCfg.opeartion.upCosts[index];
-                float value = (float)addexp / (float)(mUpCfg.opeartion.upCosts[index].value);
                 tempslot.txtExp.text = addexp.ToString() + "/" + cost.value.ToString();
                 tempslot.tweenExp.Play(true);
 
@@ -395,17 +392,17 @@ public class SkillUpLVPage : MonoBehaviour
                 // Rounded to 2 decimals. At 10 or above the bar shows full, as need/need.
                 double fillAmount = Math.Round(finalExp.result, 2);
 
-                string expATO = string.Empty;
+                string expText = string.Empty;
 
                 if (fillAmount < 10)
                 {
-                    expATO = finalExp.leftEXP + "/" + finalExp.needEXP;
+                    expText = finalExp.leftEXP + "/" + finalExp.needEXP;
                 }
                 else
                 {
-                    expATO = finalExp.needEXP + "/" + finalExp.needEXP;
+                    expText = finalExp.needEXP + "/" + finalExp.needEXP;
                 }
-                tempslot.ExpAni((float)fillAmount, expATO);
+                tempslot.ExpAni((float)fillAmount, expText);
             }
         }
 
@@ -452,7 +449,6 @@ public class SkillUpLVPage : MonoBehaviour
             if (index != -1)
             {
                 UpCostsType cost = mUpCfg.opeartion.upCosts[index];
-                float value = (float)addexp / (float)(mUpCfg.opeartion.upCosts[index].value);
                 tempslot.txtExp.text = addexp.ToString() + "/" + cost.value.ToString();
                 tempslot.tweenExp.Play(true);
                 #region 成长后技能描述变化
@@ -471,17 +467,17 @@ public class SkillUpLVPage : MonoBehaviour
                 
                 double fillAmount = Math.Round(finalExp.result, 2);
 
-                string expATO = string.Empty;
+                string expText = string.Empty;
 
                 if (fillAmount < 10)
                 {
-                    expATO = finalExp.leftEXP + "/" + finalExp.needEXP;
+                    expText = finalExp.leftEXP + "/" + finalExp.needEXP;
                 }
                 else
                 {
-                    expATO = finalExp.needEXP + "/" + finalExp.needEXP;
+                    expText = finalExp.needEXP + "/" + finalExp.needEXP;
                 }
-                tempslot.ExpAni((float)fillAmount, expATO);
+                tempslot.ExpAni((float)fillAmount, expText);
             }
         }
 
@@ -513,7 +509,6 @@ public class SkillUpLVPage : MonoBehaviour
         int skillLevel = skill.mskillinfo.skill_level;
         int needEXP = ManagerTemplate<SkillManager>.instance.GetSkillupEXP(skill.mskillinfo.skill_id, skill.mskillinfo.skill_stage, skillLevel + 1);
 
-        float fillamount = 0f;
         while (true)
         {
             if (addEXPTemp >= needEXP)
@@ -534,8 +529,7 @@ public class SkillUpLVPage : MonoBehaviour
             }
         }
         // Integer exp is converted to float so the fraction is not truncated to 0.
-        fillamount = skillLevel + (float)addEXPTemp / (float)needEXP;
-        tempFinalEXP.result = fillamount;
+        tempFinalEXP.result = skillLevel + (float)addEXPTemp / (float)needEXP;
         tempFinalEXP.leftEXP = addEXPTemp;
         tempFinalEXP.needEXP = needEXP;
         tempFinalEXP.finalSkillcfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(skill.mskillinfo.skill_id, skill.mskillinfo.skill_stage, (short)skillLevel);
