@@ -141,7 +141,7 @@ public class SkillPanel : Panel
     /// <summary>
     /// Set by CalculateNeedTips from material slot 1, like NeedJumpSubDun.
     /// </summary>
-    private bool NeedJumMainDun = false;
+    private bool NeedJumpMainDun = false;
 
 
     void Start()
@@ -158,9 +158,9 @@ public class SkillPanel : Panel
         // activation sends the skill last shown there, or nothing if none was shown.
         if (mySkill != null)
         {
-            ActiveSkillReq Makeskillbook = new ActiveSkillReq();
-            Makeskillbook.skill_id = mySkill.mskillinfo.skill_id;
-            Facade.Instance.SendNotification(SkillCommand.NAME, Makeskillbook, "SKILL_ACTIVE");
+            ActiveSkillReq activeSkillReq = new ActiveSkillReq();
+            activeSkillReq.skill_id = mySkill.mskillinfo.skill_id;
+            Facade.Instance.SendNotification(SkillCommand.NAME, activeSkillReq, "SKILL_ACTIVE");
         }  
     }
 
@@ -168,7 +168,7 @@ public class SkillPanel : Panel
     {
         // Jumps only while the second material slot is short, as recorded by the last
         // activePageInfo call.
-        if (NeedJumMainDun)
+        if (NeedJumpMainDun)
         {
             ManagerTemplate<UIManager>.instance.ShowUIPanel("UI/Prefab/Dungeons/DungeonsPanel",true,"100#100",0);
         }
@@ -430,7 +430,7 @@ public class SkillPanel : Panel
         }
         else if (i == 1)
         {
-            NeedJumMainDun = value;
+            NeedJumpMainDun = value;
         }
     }
 }
