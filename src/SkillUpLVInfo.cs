@@ -56,23 +56,23 @@ public class SkillUpLVInfo : MonoBehaviour {
     {
         // Falls back to OwnSkills[1], the second owned skill, only when no temp skill is set and
         // more than one skill is owned.
-        GameSkill _selectSkill = ManagerTemplate<SkillManager>.instance.tempSkill;
-        if (_selectSkill == null && ManagerTemplate<SkillManager>.instance.OwnSkills.Count > 1)
+        GameSkill skill = ManagerTemplate<SkillManager>.instance.tempSkill;
+        if (skill == null && ManagerTemplate<SkillManager>.instance.OwnSkills.Count > 1)
         {
-            _selectSkill = ManagerTemplate<SkillManager>.instance.OwnSkills[1];
+            skill = ManagerTemplate<SkillManager>.instance.OwnSkills[1];
         }
 
         // Returns early when the selection is unchanged, so calling again for the same skill does
         // not refresh its texts even if its level changed.
-        if (selectSkill == _selectSkill) return;
+        if (selectSkill == skill) return;
 
-        selectSkill = _selectSkill;
+        selectSkill = skill;
 
         if (selectSkill == null) return;
 
         // Looks up the config one level above the current level in the same stage; null means the
         // skill is at max level.
-        Skillcfg upSkillcfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(selectSkill.skillcfg.id, selectSkill.mskillinfo.skill_stage, (short)(selectSkill.mskillinfo.skill_level + 1));
+        Skillcfg upSkillcfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(selectSkill.skillcfg.id, selectSkill.mskillinfo.skill_stage, selectSkill.mskillinfo.skill_level + 1);
         if (upSkillcfg == null)
         {
             if (InfoEffect != null)
@@ -100,10 +100,10 @@ public class SkillUpLVInfo : MonoBehaviour {
             InfoEffectNext.text = upSkillcfg.desc;
         if (InfoRequireLV != null)
         {
-            Skillupcfg upskillcfg = ManagerTemplate<SkillManager>.instance.GetSkillupcfg(upSkillcfg.id, upSkillcfg.stage, upSkillcfg.level);
+            Skillupcfg skillupcfg = ManagerTemplate<SkillManager>.instance.GetSkillupcfg(upSkillcfg.id, upSkillcfg.stage, upSkillcfg.level);
             // Assumes the upgrade config exists and its first condition holds the required player
             // level.
-            InfoRequireLV.text = "所需等级" + upskillcfg.opeartion.upConds[0].value.ToString();
+            InfoRequireLV.text = "所需等级" + skillupcfg.opeartion.upConds[0].value.ToString();
         }
         if (InfoCDNext != null)
         {

@@ -532,7 +532,7 @@ public class SkillUpLVPage : MonoBehaviour
         tempFinalEXP.result = skillLevel + (float)addEXPTemp / (float)needEXP;
         tempFinalEXP.leftEXP = addEXPTemp;
         tempFinalEXP.needEXP = needEXP;
-        tempFinalEXP.finalSkillcfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(skill.mskillinfo.skill_id, skill.mskillinfo.skill_stage, (short)skillLevel);
+        tempFinalEXP.finalSkillcfg = ManagerTemplate<SkillManager>.instance.GetSkillCfg(skill.mskillinfo.skill_id, skill.mskillinfo.skill_stage, skillLevel);
         return tempFinalEXP;
     }
 }
