@@ -171,7 +171,7 @@ public class MultiLvMenu : MonoBehaviour
             MultiLvMenu menu = menugo.GetComponent<MultiLvMenu>();
             menu.parentMenu = this;
             menulist.Add(menu);
-            InvGameItem item = new InvGameItem(c.preview, (short)0, (short)0);
+            InvGameItem item = new InvGameItem(c.preview, 0, 0);
             menu.txtMenuName.text = item.itemcfg.goodsName;
             menu.menulv = MenuLV.LV3;
             menu.mMenuRecipe = c;
@@ -192,7 +192,7 @@ public class MultiLvMenu : MonoBehaviour
     {
         if (mMenuRecipe != null)
         {
-            InvGameItem gb = new InvGameItem(mMenuRecipe.preview, (short)0, (short)0);
+            InvGameItem item = new InvGameItem(mMenuRecipe.preview, 0, 0);
             if (CraftManager.instance.CanRecipeUse(mMenuRecipe))
             {
                 btnMenu.buttonHint.SetActive(false);
@@ -202,7 +202,7 @@ public class MultiLvMenu : MonoBehaviour
                 {
                     txtMenuHint.text = maxcomposeNum.ToString();
                 }
-                txtMenuName.text = gb.itemcfg.goodsName + "[00ff00]" + "(" + maxcomposeNum.ToString() + ")";
+                txtMenuName.text = item.itemcfg.goodsName + "[00ff00]" + "(" + maxcomposeNum.ToString() + ")";
                 // Lights the LV2 and LV1 ancestors. The hint is never cleared here, so lowering
                 // the red dots again is left to UpdateAllLV3Menu.
                 parentMenu.btnMenu.buttonHint.SetActive(true);
@@ -212,7 +212,7 @@ public class MultiLvMenu : MonoBehaviour
             {
                 btnMenu.buttonHint.SetActive(false);
                 // Unusable recipes show itemcfg.name in grey, while usable ones show goodsName.
-                txtMenuName.text = "[808080]" + gb.itemcfg.name;
+                txtMenuName.text = "[808080]" + item.itemcfg.name;
             }
         }
     }
