@@ -114,24 +114,24 @@ public class UICraftStorage : MonoBehaviour
            if (isBuilded)
            {
                ClearStorage();
-               List<InvGameItem> xitemlist = ManagerTemplate<ItemManager>.instance.GetItemlistByType(type);
-               int mCount = 8;
+               List<InvGameItem> itemlist = ManagerTemplate<ItemManager>.instance.GetItemlistByType(type);
+               int slotCount = 8;
                // Rounds up to an even count, with at least 8 shown. For example, 9 items show 10
                // slots, 7 items show 8, and 0 items still show 8 empty slots.
-               if (xitemlist.Count + xitemlist.Count % 2 > 8)
+               if (itemlist.Count + itemlist.Count % 2 > 8)
                {
-                   mCount = xitemlist.Count + xitemlist.Count % 2;
+                   slotCount = itemlist.Count + itemlist.Count % 2;
                }
-               for (int i = 0;i < mCount && i < meterialSlot.Count; i++)
+               for (int i = 0;i < slotCount && i < meterialSlot.Count; i++)
                {
                    meterialSlot[i].SetActive(true);
                }
                slotgrid.Reposition();
              
                // Items beyond maxMaterialCount are dropped by Replace and never shown.
-               for (int i = 0; i < xitemlist.Count; i++)
+               for (int i = 0; i < itemlist.Count; i++)
                {
-                   Replace(i, xitemlist[i]);
+                   Replace(i, itemlist[i]);
                }
                // Slots listen only while enabled, so this is dispatched after they are activated
                // above.

@@ -54,11 +54,11 @@ public class UIMeterialSlot : UIItemSlot
 
     void UpdateSlotContent()
     {
-        InvGameItem mSlotItem = observedItem;
+        InvGameItem item = observedItem;
         // Compares by reference, so changing an item's count in place does not redraw it.
-        if (this.mSlotItem != mSlotItem)
+        if (this.mSlotItem != item)
         {
-            this.mSlotItem = mSlotItem;
+            this.mSlotItem = item;
             if (this.mSlotItem != null)
             {
                 if (icon != null)
