@@ -87,7 +87,7 @@ public class MeterialSourceUnit : MonoBehaviour {
 				ManagerTemplate<AniResManager>.instance.SetFunctionIcon(spSourceIcon, mySourceDes.icon);
 				spSourceIcon.MakePixelPerfect();
 				// 解析是否需要“通关”
-				if(ManagerTemplate<DungeonManager>.instance.isPassMainDungeon(mySourceDes.location) && ManagerTemplate<PlayerManager>.instance.isOpenUI(int.Parse(sourceDes.id.ToString()))) {
+				if(ManagerTemplate<DungeonManager>.instance.isPassMainDungeon(mySourceDes.location) && ManagerTemplate<PlayerManager>.instance.isOpenUI(sourceDes.id)) {
 					btnGotoSource.isEnabled = true;
 					btnGotoLabel.text = "立即前往";
 				}

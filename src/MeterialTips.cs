@@ -51,12 +51,12 @@ public class MeterialTips : MonoBehaviour {
 			txtMeterialDes.text = invgameitem.itemcfg.goodsName + "\n" + invgameitem.itemcfg.intro;
 			// 更新来源
 			if(SourceUnitTemplate != null) {
-				foreach(var msterialdes in myLvRatio.goodsDesc) {
+				foreach(var sourceDes in myLvRatio.goodsDesc) {
 					// Units are added under the grid; sourcelist holds them so ClearTips can
 					// recycle them later.
-					GameObject temp = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
-					MeterialSourceUnit sourceunit = temp.GetComponent<MeterialSourceUnit>();
-					sourceunit.UpdateSourceUnit(msterialdes);
+					GameObject unitObject = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
+					MeterialSourceUnit sourceunit = unitObject.GetComponent<MeterialSourceUnit>();
+					sourceunit.UpdateSourceUnit(sourceDes);
 					// The parent is set so a unit's go button can close this window.
 					sourceunit.parenttips = this;
 					sourcelist.Add(sourceunit);
@@ -79,10 +79,10 @@ public class MeterialTips : MonoBehaviour {
 			txtMeterialDes.text = invgameitem.itemcfg.goodsName + "\n" + invgameitem.itemcfg.intro;
 			// 更新来源
 			if(SourceUnitTemplate != null) {
-				foreach(var msterialdes in myRecipeMeterial.MeterialDes) {
-					GameObject temp = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
-					MeterialSourceUnit sourceunit = temp.GetComponent<MeterialSourceUnit>();
-					sourceunit.UpdateSourceUnit(msterialdes);
+				foreach(var sourceDes in myRecipeMeterial.MeterialDes) {
+					GameObject unitObject = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
+					MeterialSourceUnit sourceunit = unitObject.GetComponent<MeterialSourceUnit>();
+					sourceunit.UpdateSourceUnit(sourceDes);
 					sourceunit.parenttips = this;
 					sourcelist.Add(sourceunit);
 				}
@@ -104,10 +104,10 @@ public class MeterialTips : MonoBehaviour {
 			txtMeterialDes.text = invgameitem.itemcfg.goodsName + "\n" + invgameitem.itemcfg.intro;
 			// 更新来源
 			if(SourceUnitTemplate != null) {
-				foreach(var msterialdes in myEvolutionMeterial.MeterialDes) {
-					GameObject temp = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
-					MeterialSourceUnit sourceunit = temp.GetComponent<MeterialSourceUnit>();
-					sourceunit.UpdateSourceUnit(msterialdes);
+				foreach(var sourceDes in myEvolutionMeterial.MeterialDes) {
+					GameObject unitObject = NGUITools.AddChild(tipsGrid.gameObject, SourceUnitTemplate);
+					MeterialSourceUnit sourceunit = unitObject.GetComponent<MeterialSourceUnit>();
+					sourceunit.UpdateSourceUnit(sourceDes);
 					sourceunit.parenttips = this;
 					sourcelist.Add(sourceunit);
 				}

@@ -108,14 +108,13 @@ public class VitalityPanel : Panel
 		{
 			
 			NetProtocol.PlayerLivenessRewardInfo nInfo = ManagerTemplate<RewardManager>.instance.getLivenessRewarInfo(i + 1);
-			Config.LivenessRewardData nData = null;
-			// nInfo is null for a box the server sent no state for yet. nData stays null, so
-			// setInfo gets only the server state.
+			// nInfo is null for a box the server sent no state for yet. setInfo gets no row, only
+			// the server state.
 			if(nInfo != null && nInfo.status == 1)
 			{
 				nRewardBt.isEnabled = true;
 			}
-			nVitalityBoxBt[i].setInfo(nData,nInfo);
+			nVitalityBoxBt[i].setInfo(null,nInfo);
 		}
 	}
 }
