@@ -733,18 +733,18 @@ public class CraftPageStrengthen : UIViewBase
                     craftStrengthenStorageSlot.nRedHit.gameObject.SetActive(false);
                     if (ManagerTemplate<ItemManager>.instance.HasEquipSlotCanStrengthen(e.slotItem))
                     {
-                        // A status of 1 marks a slot that can still be strengthened. A status of 2
-                        // marks one that cannot.
-                        craftStrengthenStorageSlot.nRedHit.status = 1;
+                        // NormalHit marks a slot that can still be strengthened. Normal marks one
+                        // that cannot.
+                        craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.NormalHit;
                     }
                     else
                     {
-                        craftStrengthenStorageSlot.nRedHit.status = 2;
+                        craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.Normal;
                     }
                 }
                 else
                 {
-                    craftStrengthenStorageSlot.nRedHit.status = 2;
+                    craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.Normal;
                 }
                 // Selection is matched by server item id, not by object reference, so the mark
                 // survives a storage rebuild that creates new item objects.
@@ -772,16 +772,16 @@ public class CraftPageStrengthen : UIViewBase
                     craftStrengthenStorageSlot.nRedHit.gameObject.SetActive(false);
                     if (ManagerTemplate<ItemManager>.instance.HasEquipSlotCanStrengthen(e.slotItem))
                     {
-                        craftStrengthenStorageSlot.nRedHit.status = 1;
+                        craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.NormalHit;
                     }
                     else
                     {
-                        craftStrengthenStorageSlot.nRedHit.status = 2;
+                        craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.Normal;
                     }
                 }
                 else
                 {
-                    craftStrengthenStorageSlot.nRedHit.status = 2;
+                    craftStrengthenStorageSlot.nRedHit.status = ButtonHint.Status.Normal;
                 }
                 if (craftStrengthenStorageSlot.checkmark.activeInHierarchy)
                 {

@@ -58,16 +58,16 @@ public class RecipeMenu : MonoBehaviour
                 if (ItemManager.instance.isNeedComposeHint(_recipe.composeGoods[0].goodsList[0].id))
                 {
                     //红点
-                    btnRecipeMenu.hint.status = 1;
+                    btnRecipeMenu.hint.status = ButtonHint.Status.NormalHit;
                 }
                 else
                 {
-                    btnRecipeMenu.hint.status = 2;
+                    btnRecipeMenu.hint.status = ButtonHint.Status.Normal;
                 }
             }
             else
             {
-                btnRecipeMenu.hint.status = 2;
+                btnRecipeMenu.hint.status = ButtonHint.Status.Normal;
             }
 
             //对比身上装备战力

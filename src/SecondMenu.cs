@@ -54,11 +54,11 @@ public class SecondMenu : MonoBehaviour
         {
             if (CraftManager.instance.CheckSRHint(_srecipe))
             {
-                btnSecondMenu.hint.status = 1;
+                btnSecondMenu.hint.status = ButtonHint.Status.NormalHit;
             }
             else
             {
-                btnSecondMenu.hint.status = 2;
+                btnSecondMenu.hint.status = ButtonHint.Status.Normal;
             }
         }
     }
