@@ -7,21 +7,21 @@ public class CraftDecomposePreviewSlot : UIStorageSlot {
 
 	public TweenScale twScale;
 	
-	private InvGameItem itemifo;
+	private InvGameItem iteminfo;
 	
 	public void ShowTips() {
-		if(itemifo != null) {
+		if(iteminfo != null) {
 			NewNormalTips tips = ManagerTemplate<UIManager>.instance.CreateTips();
-			tips.ShowTips(itemifo.itemcfg.id);
+			tips.ShowTips(iteminfo.itemcfg.id);
 		}
 	}
 	
 	/// <summary>
-	/// itemifo is kept for ShowTips; the scale tween runs only when the storage asks for a special
+	/// iteminfo is kept for ShowTips; the scale tween runs only when the storage asks for a special
 	/// effect, otherwise the scale is reset to 1.
 	/// </summary>
 	protected override void _UpdateSlot(InvGameItem item) {
-		itemifo = item;
+		iteminfo = item;
 		if(observedItem != null) {
 			if(storage.needSpecialEffect) {
 				twScale.enabled = true;
@@ -37,7 +37,7 @@ public class CraftDecomposePreviewSlot : UIStorageSlot {
 		if(observedItem == null) {
 			twScale.enabled = false;
 			twScale.gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			itemifo = null;
+			iteminfo = null;
 		}
 	}
 }
