@@ -45,7 +45,7 @@ public class CommonItemSlot : UIViewBase
 	{
 		if (item == null)
 		{
-			UpdateCommonItemSlot((InvGameItem)null, false);
+			UpdateCommonItemSlot(null, false);
 			return;
 		}
 		UpdateCommonItemSlot(item.item, item.isNeedTips);
