@@ -180,7 +180,7 @@ public class CraftPageStrengthen : UIViewBase
             // colours the cost red.
             if (PlayerManager.me.bind_coin < this.basecost)
             {
-                string oT = OTManager.instance.GetOT("bind_coin_origin", new string[0]);
+                string oT = OTManager.instance.GetOT("bind_coin_origin");
                 TipsManager.ShowTip(216, new string[]
                 {
                     oT
@@ -256,7 +256,7 @@ public class CraftPageStrengthen : UIViewBase
             if (PlayerManager.me.gold < this.buychancecost)
             {
                 string moneyKey = this.mStrengthenInfo.buyBase.type + "_origin";
-                string oT = OTManager.instance.GetOT(moneyKey, new string[0]);
+                string oT = OTManager.instance.GetOT(moneyKey);
                 TipsManager.ShowTip(2321, new string[]
                 {
                     oT
@@ -422,15 +422,7 @@ public class CraftPageStrengthen : UIViewBase
                 this.PreviewItemSlot.UpdateCommonItemSlot(this.mStrengthenItem, true);
                 string colorCode = ManagerTemplate<ItemManager>.instance.GetColorCode(this.mStrengthenItem.itemcfg);
                 UILabel nameLabel = this.PreviewItemSlot.txtItemName;
-                nameLabel.text = string.Concat(new object[]
-                {
-                    nameLabel.text,
-                    "[",
-                    colorCode,
-                    "](Lv",
-                    this.mStrengthenItem.itemcfg.level,
-                    ")[-]"
-                });
+                nameLabel.text += "[" + colorCode + "](Lv" + this.mStrengthenItem.itemcfg.level + ")[-]";
                 // maxStrLV is the level this item can reach with its attempts. max_strength_lv is
                 // the level-table cap.
                 this.strLvView.ShowStrenthenLv(this.maxStrLV, this.mStrengthenItem.miteminfo.strengthen, this.max_strength_lv);
@@ -447,9 +439,9 @@ public class CraftPageStrengthen : UIViewBase
         this.mStrengthenItem = null;
         this.UIEffectPanel.SetActive(false);
         this.PreviewItemSlot.UpdateCommonItemSlot(null, false);
-        this.PreviewMeterialSlot.UpdateSlotInCostStyle(null, string.Empty, OTManager.instance.GetOT("CRAFT_STRENGTHEN_METERIAL_DEFAULT_NAME", new string[0]));
+        this.PreviewMeterialSlot.UpdateSlotInCostStyle(null, string.Empty, OTManager.instance.GetOT("CRAFT_STRENGTHEN_METERIAL_DEFAULT_NAME"));
         this.strLvView.ShowStrenthenLv(this.max_strength_lv, 0, this.max_strength_lv);
-        this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT6", new string[0]);
+        this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT6");
         this.StrengthenHint2.SetActive(false);
         this.StrengthenDetail.SetActive(false);
         this.togSafety.value = false;
@@ -477,14 +469,14 @@ public class CraftPageStrengthen : UIViewBase
             else if (equip.miteminfo.strengthen < this.max_strength_lv)
             {
                 this.StrengthenHint2.SetActive(true);
-                this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT3", new string[0]);
+                this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT3");
                 this.txtStrengthenHint.gameObject.SetActive(false);
                 this.hint.gameObject.SetActive(true);
             }
             else
             {
                 this.StrengthenHint2.SetActive(false);
-                this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT2", new string[0]);
+                this.txtStrengthenHint.text = OTManager.instance.GetOT("CRAFT_STRENGTHEN_HINT2");
                 this.txtStrengthenHint.gameObject.SetActive(true);
                 this.hint.gameObject.SetActive(false);
             }
