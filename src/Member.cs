@@ -177,8 +177,7 @@ public class Member : MonoBehaviour
 		if (info != null)
 		{
 			// The outlook array is copied into a list before it is passed on.
-			List<OutlookPopertyList> l_list = new List<OutlookPopertyList>(info.player_info.outlook_property);
-			UpdateOutLook(l_list);
+			UpdateOutLook(new List<OutlookPopertyList>(info.player_info.outlook_property));
 			// Every refresh hides the power place first, so it shows again with the power.
 			powerPlace.SetActive(true);
 			txtPower.text = info.player_info.power.ToString();

@@ -101,13 +101,13 @@ public class MemberList : MonoBehaviour
 			{
 				if (item.memberInfo != null)
 				{
-					PlayerGetOtherPlayerInfoResp item2 = membersInfoList.Find((e) =>
+					PlayerGetOtherPlayerInfoResp info = membersInfoList.Find((e) =>
 					{
 						return e.player_info.id == item.memberInfo.id;
 					});
-					if (item2 != null)
+					if (info != null)
 					{
-						item.UpdateMemberInfo(item2);
+						item.UpdateMemberInfo(info);
 					}
 				}
 			}
@@ -132,22 +132,20 @@ public class MemberList : MonoBehaviour
 			});
 			if (leaderLook != null)
 			{
-				List<OutlookPopertyList> l_list = new List<OutlookPopertyList>(leaderLook.outlook);
-				Leader.UpdateOutLook(l_list);
+				Leader.UpdateOutLook(new List<OutlookPopertyList>(leaderLook.outlook));
 			}
 
 			foreach (Member item in Members)
 			{
 				if (item.memberInfo != null)
 				{
-					PlayerImageQueryResp item2 = membersLook.Find((e) =>
+					PlayerImageQueryResp look = membersLook.Find((e) =>
 					{
 						return e.id == item.memberInfo.id;
 					});
-					if (item2 != null)
+					if (look != null)
 					{
-						List<OutlookPopertyList> l_list2 = new List<OutlookPopertyList>(item2.outlook);
-						item.UpdateOutLook(l_list2);
+						item.UpdateOutLook(new List<OutlookPopertyList>(look.outlook));
 					}
 				}
 			}
