@@ -106,13 +106,13 @@ public class Member : MonoBehaviour
 			// Careers other than 100, 200 and 300 leave the previous job text.
 			switch (memberInfo.career)
 			{
-                case 100:
+                case (int)Career.Warrior:
                     memberJob.text = "战士";
                     break;
-                case 200:
+                case (int)Career.Magican:
                     memberJob.text = "法师";
                     break;
-                case 300:
+                case (int)Career.Daoshi:
                     memberJob.text = "道士";
                     break;
 				default:

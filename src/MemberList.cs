@@ -33,11 +33,11 @@ public class MemberList : MonoBehaviour
 			switch (item.position)
 			{
 				// Position 1 is the leader and 2 a member; any other position is dropped.
-				case 1:
+				case (byte)Member.MemberPlace.Leader:
 					Leader.memberInfo = item;
 					Leader.UpdateInfo();
 					break;
-				case 2:
+				case (byte)Member.MemberPlace.Member:
 					memberList.Add(item);
 					break;
 				default:
