@@ -10,7 +10,7 @@ public class PKModeCommand : SimpleCommand
 
 	public override void Execute(INotification notification)
 	{
-	    PKModeProxy proxy = base.Facade.RetrieveProxy(PKModeProxy.NAME) as PKModeProxy;
+	    PKModeProxy proxy = Facade.RetrieveProxy(PKModeProxy.NAME) as PKModeProxy;
 	    switch (notification.Type)
 		{
 			case "PKMODE_CHANGE_MODE":

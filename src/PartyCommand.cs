@@ -10,7 +10,7 @@ public class PartyCommand : SimpleCommand
 	/// </summary>
 	public override void Execute(INotification notification)
 	{
-		PartyProxy proxy = (base.Facade.RetrieveProxy(PartyProxy.NAME)) as PartyProxy;
+		PartyProxy proxy = Facade.RetrieveProxy(PartyProxy.NAME) as PartyProxy;
 		switch (notification.Type)
 		{
 			case "PARTY_CREATE_PARTY":
