@@ -13,11 +13,11 @@ public class PKCounterView : MonoBehaviour
     {
         // Visible only while there are enemies and the last hit landed under 10 seconds ago; -1
         // means never attacked.
-        bool visiable = ManagerTemplate<FightManager>.instance.EnemyList.Count > 0 && ManagerTemplate<FightManager>.instance.lastBeAttackedTime != -1 && (ManagerTemplate<TimeManager>.instance.CurServerTimeSec() - ManagerTemplate<FightManager>.instance.lastBeAttackedTime) < 10;
-        if (!visiable)
+        bool visible = ManagerTemplate<FightManager>.instance.EnemyList.Count > 0 && ManagerTemplate<FightManager>.instance.lastBeAttackedTime != -1 && (ManagerTemplate<TimeManager>.instance.CurServerTimeSec() - ManagerTemplate<FightManager>.instance.lastBeAttackedTime) < 10;
+        if (!visible)
         {
             // This only hides; PKModeView.PKModeShowCounter shows it again.
-            gameObject.SetActive(visiable);
+            gameObject.SetActive(visible);
         }
         
     }

@@ -20,11 +20,11 @@ public class PKModeView : MonoBehaviour
 
 	public void RefleshPKModeIcon()
 	{
-		byte tempmode = ManagerTemplate<PKModeManager>.instance.CurrentMode;
+		byte mode = ManagerTemplate<PKModeManager>.instance.CurrentMode;
 		// Icon and tip change only when the mode differs, so repeated calls do not repeat the tip.
-		if (mcurmode != tempmode)
+		if (mcurmode != mode)
 		{
-			mcurmode = tempmode;
+			mcurmode = mode;
 			switch (mcurmode)
 			{
 				case 1:
