@@ -22,11 +22,10 @@ public class PKModeProxy : Proxy
 
     
 	/// <summary>
-	/// Sends the body as protocol message 13012 as given; req is not used.
+	/// Sends the body as protocol message 13012 as given.
 	/// </summary>
 	public void ChangePKMode(System.Object body)
 	{
-		var req = body as PlayerChangeModeReq;
         ProtocolManager.instance.SendMessage(13012, body);
 	}
 }
