@@ -286,13 +286,13 @@ public class RoleProxy : PureMVC.Patterns.Proxy
 
 	public override void OnRegister ()
 	{
-		EventManager.instance.AddEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePorpertyPage);
+		EventManager.instance.AddEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePropertyPage);
 	}
 	public override void OnRemove ()
 	{
-		EventManager.instance.RemoveEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePorpertyPage);
+		EventManager.instance.RemoveEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePropertyPage);
 	}
-	private void _HidePorpertyPage(params object[] args)
+	private void _HidePropertyPage(params object[] args)
 	{
 		// Forwards only the first argument; it is later cast to bool in RoleMediator. A call with
 		// no arguments throws.
