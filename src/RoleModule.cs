@@ -51,9 +51,7 @@ public class RoleCommand : PureMVC.Patterns.SimpleCommand
 	/// </summary>
 	public override void Execute(PureMVC.Interfaces.INotification notification)
 	{
-		// The proxy is fetched, but every notification type falls through to default.
-		RoleProxy proxy = Facade.RetrieveProxy(RoleProxy.NAME) as RoleProxy;
-
+		// Every notification type falls through to default.
 		switch (notification.Type)
 		{
 			default: break;
