@@ -34,7 +34,7 @@ public class LeaveMessageView : Panel {
 		if(nQQ.value!=string.Empty)
 		{
 			// A non-empty QQ value must have at least 5 characters and not start with '0'.
-			if(nQQ.value.ToString().Length<5 || nQQ.value[0]=='0')
+			if(nQQ.value.Length<5 || nQQ.value[0]=='0')
 			{
 				TipsManager.ShowTip("QQ号码格式不正确");
 				return ;
@@ -44,7 +44,7 @@ public class LeaveMessageView : Panel {
 		if(nPhone.value!=string.Empty)
 		{
 			// A non-empty phone must be 11 characters starting with '1'; digits are not checked.
-			if(nPhone.value.ToString().Length!=11 || nPhone.value[0]!='1')
+			if(nPhone.value.Length!=11 || nPhone.value[0]!='1')
 			{
 				TipsManager.ShowTip("手机号码格式不正确");
 				return ;
@@ -75,7 +75,7 @@ public class LeaveMessageView : Panel {
 		urlParma += "&nick_name="    + WWW.EscapeURL(PlayerManager.me.nick_name,System.Text.Encoding.UTF8);
  		urlParma += "&player_id=" 	+ PlayerManager.me.id;
 		urlParma += "&sid=" 		+ ManagerTemplate<PlayerManager>.instance.playerServerInfo.server_id;
-		urlParma += "&platform="	+ WWW.EscapeURL(ManagerTemplate<ConfigManager>.instance.GetValue("SDK", "Platform"),System.Text.Encoding.UTF8);;
+		urlParma += "&platform="	+ WWW.EscapeURL(ManagerTemplate<ConfigManager>.instance.GetValue("SDK", "Platform"),System.Text.Encoding.UTF8);
 		urlParma += "&acc_name="	+ WWW.EscapeURL(SettingManager.instance.accountData.LocalAccount,System.Text.Encoding.UTF8);
 		// qq and phone are appended without escaping.
 		urlParma += "&qq=" + nQQ.value;
