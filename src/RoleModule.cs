@@ -363,8 +363,7 @@ public class RoleEquipView : MonoBehaviour
         weapon.gameObject.SetActive(false);
         body.gameObject.SetActive(false);
         wing.gameObject.SetActive(false);
-        var list = playerVo.OutLookDict;
-        UpdateRoleView(list.Values,playerVo.career ,playerVo.sex);
+        UpdateRoleView(playerVo.OutLookDict.Values,playerVo.career ,playerVo.sex);
     }
 
 	/// <summary>
