@@ -102,7 +102,7 @@ public class Member : MonoBehaviour
 				LeaderMark.SetActive(true);
 			}
 
-            memberName.text = (memberInfo.name);
+            memberName.text = memberInfo.name;
 			// Careers other than 100, 200 and 300 leave the previous job text.
 			switch (memberInfo.career)
 			{
