@@ -15,11 +15,11 @@ public class RoleImageController : MonoBehaviour
     {
         string strPath;
         // Always loads the idle south-facing frames from folder 2, at 2.5x scale.
-        strPath = GameConfig.playerViewCfg + 2 + "/Body_Ani/magic_body";
+        strPath = GameConfig.playerViewCfg + (int)Looks.Magic + "/Body_Ani/magic_body";
         body.atlas = Resources.Load(strPath, typeof(UIAtlas)) as UIAtlas;
         body.spriteName = "DIR_SOUTH_ACT_IDEL_BODY_00";
 
-        strPath = GameConfig.playerViewCfg + 2 + "/Weapon_Ani/magic_weapon";
+        strPath = GameConfig.playerViewCfg + (int)Looks.Magic + "/Weapon_Ani/magic_weapon";
         weapon.atlas = Resources.Load(strPath, typeof(UIAtlas)) as UIAtlas;
         weapon.spriteName = "DIR_SOUTH_ACT_IDEL_WEAPON_00";
 
