@@ -102,17 +102,17 @@ public class Member : MonoBehaviour
 				LeaderMark.SetActive(true);
 			}
 
-            memberName.text = (memberInfo.name);
+            memberName.text = memberInfo.name;
 			// Careers other than 100, 200 and 300 leave the previous job text.
 			switch (memberInfo.career)
 			{
-                case 100:
+                case (int)Career.Warrior:
                     memberJob.text = "战士";
                     break;
-                case 200:
+                case (int)Career.Magican:
                     memberJob.text = "法师";
                     break;
-                case 300:
+                case (int)Career.Daoshi:
                     memberJob.text = "道士";
                     break;
 				default:
@@ -177,8 +177,7 @@ public class Member : MonoBehaviour
 		if (info != null)
 		{
 			// The outlook array is copied into a list before it is passed on.
-			List<OutlookPopertyList> l_list = new List<OutlookPopertyList>(info.player_info.outlook_property);
-			UpdateOutLook(l_list);
+			UpdateOutLook(new List<OutlookPopertyList>(info.player_info.outlook_property));
 			// Every refresh hides the power place first, so it shows again with the power.
 			powerPlace.SetActive(true);
 			txtPower.text = info.player_info.power.ToString();

@@ -15,11 +15,11 @@ public class RoleImageController : MonoBehaviour
     {
         string strPath;
         // Always loads the idle south-facing frames from folder 2, at 2.5x scale.
-        strPath = GameConfig.playerViewCfg + 2 + "/Body_Ani/magic_body";
+        strPath = GameConfig.playerViewCfg + (int)Looks.Magic + "/Body_Ani/magic_body";
         body.atlas = Resources.Load(strPath, typeof(UIAtlas)) as UIAtlas;
         body.spriteName = "DIR_SOUTH_ACT_IDEL_BODY_00";
 
-        strPath = GameConfig.playerViewCfg + 2 + "/Weapon_Ani/magic_weapon";
+        strPath = GameConfig.playerViewCfg + (int)Looks.Magic + "/Weapon_Ani/magic_weapon";
         weapon.atlas = Resources.Load(strPath, typeof(UIAtlas)) as UIAtlas;
         weapon.spriteName = "DIR_SOUTH_ACT_IDEL_WEAPON_00";
 
@@ -51,9 +51,7 @@ public class RoleCommand : PureMVC.Patterns.SimpleCommand
 	/// </summary>
 	public override void Execute(PureMVC.Interfaces.INotification notification)
 	{
-		// The proxy is fetched, but every notification type falls through to default.
-		RoleProxy proxy = Facade.RetrieveProxy(RoleProxy.NAME) as RoleProxy;
-
+		// Every notification type falls through to default.
 		switch (notification.Type)
 		{
 			default: break;
@@ -286,13 +284,13 @@ public class RoleProxy : PureMVC.Patterns.Proxy
 
 	public override void OnRegister ()
 	{
-		EventManager.instance.AddEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePorpertyPage);
+		EventManager.instance.AddEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePropertyPage);
 	}
 	public override void OnRemove ()
 	{
-		EventManager.instance.RemoveEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePorpertyPage);
+		EventManager.instance.RemoveEventListener(ManagerTemplate<UIManager>.instance, "ROLE_HIDE_PROPERTY_PAGE", _HidePropertyPage);
 	}
-	private void _HidePorpertyPage(params object[] args)
+	private void _HidePropertyPage(params object[] args)
 	{
 		// Forwards only the first argument; it is later cast to bool in RoleMediator. A call with
 		// no arguments throws.
@@ -365,8 +363,7 @@ public class RoleEquipView : MonoBehaviour
         weapon.gameObject.SetActive(false);
         body.gameObject.SetActive(false);
         wing.gameObject.SetActive(false);
-        var list = playerVo.OutLookDict;
-        UpdateRoleView(list.Values,playerVo.career ,playerVo.sex);
+        UpdateRoleView(playerVo.OutLookDict.Values,playerVo.career ,playerVo.sex);
     }
 
 	/// <summary>
